@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
-using DevComponents.DotNetBar;
 using Microsoft.Office.Interop.PowerPoint;
-using AmosLi.AmosLiOnlineUpdate;
 
 
 namespace PPTZHLantenor
@@ -202,9 +200,9 @@ namespace PPTZHLantenor
                             // output file named demo.xml the folder is demo, and src starts with
                             // demo\Lantenor.
                             outputfilename = Path.GetFileNameWithoutExtension(txtOutputPath.Text);
-                            string imgpath = outPath+"\\"+ outputfilename + "\\" + imgname + ".png";
-                            string jspath = outPath + "\\" + outputfilename + "\\" + imgname + ".png";
-                            string backjpg = outPath + "\\" + outputfilename + "\\back.jpg";
+                            string imgpath = outPath+Path.DirectorySeparatorChar+ outputfilename + Path.DirectorySeparatorChar + imgname + ".png";
+                            string jspath = outPath + Path.DirectorySeparatorChar + outputfilename + Path.DirectorySeparatorChar + imgname + ".png";
+                            string backjpg = outPath + Path.DirectorySeparatorChar + outputfilename + Path.DirectorySeparatorChar + "back.jpg";
                             string bkpath = outputfilename + "\\" + imgname + ".png";
                             string jsbkpath = outputfilename + "\\" + imgname + ".png";
                             string bkfilename = imgname + ".png";
@@ -212,10 +210,10 @@ namespace PPTZHLantenor
                             try {
                                 // The image folder is checked for every shape, so it exists before
                                 // the first export.
-                                if (!Directory.Exists(outPath+"\\"+ outputfilename))
+                                if (!Directory.Exists(outPath+Path.DirectorySeparatorChar+ outputfilename))
                                 {
 
-                                    Directory.CreateDirectory(outPath + "\\" + outputfilename);
+                                    Directory.CreateDirectory(outPath + Path.DirectorySeparatorChar + outputfilename);
 
                                 }
                             }
@@ -806,19 +804,19 @@ namespace PPTZHLantenor
                             float zOrderPosition = sh2.ZOrderPosition;
                             int order_index = sh2.Id;
                             outputfilename = Path.GetFileNameWithoutExtension(txtOutputPath.Text);
-                            string imgpath = outPath + "\\" + outputfilename + "\\" + imgname + ".png";
-                            string jspath = outPath + "\\" + outputfilename + "\\" + imgname + ".png";
-                            string backjpg = outPath + "\\" + outputfilename + "\\back.jpg";
+                            string imgpath = outPath + Path.DirectorySeparatorChar + outputfilename + Path.DirectorySeparatorChar + imgname + ".png";
+                            string jspath = outPath + Path.DirectorySeparatorChar + outputfilename + Path.DirectorySeparatorChar + imgname + ".png";
+                            string backjpg = outPath + Path.DirectorySeparatorChar + outputfilename + Path.DirectorySeparatorChar + "back.jpg";
                             string bkpath = outputfilename + "\\" + imgname + ".png";
                             string jsbkpath = outputfilename + "\\" + imgname + ".png";
                             string bkfilename = imgname + ".png";
                             string jsfilename = imgname + ".png";
                             try
                             {
-                                if (!Directory.Exists(outPath + "\\" + outputfilename))
+                                if (!Directory.Exists(outPath + Path.DirectorySeparatorChar + outputfilename))
                                 {
 
-                                    Directory.CreateDirectory(outPath+ "\\" + outputfilename);
+                                    Directory.CreateDirectory(outPath+ Path.DirectorySeparatorChar + outputfilename);
 
                                 }
                             }
@@ -1058,12 +1056,12 @@ namespace PPTZHLantenor
                 // until InApp is assigned again.
                 if (InApp != null)
                 {
-                  System.Runtime.InteropServices.Marshal.ReleaseComObject(InApp);
+                  if (System.Runtime.InteropServices.Marshal.IsComObject(InApp)) System.Runtime.InteropServices.Marshal.ReleaseComObject(InApp);
                  InApp = null;
                 }
                 if (Inppp != null)
                 {
-                  System.Runtime.InteropServices.Marshal.ReleaseComObject(Inppp);
+                  if (System.Runtime.InteropServices.Marshal.IsComObject(Inppp)) System.Runtime.InteropServices.Marshal.ReleaseComObject(Inppp);
                  Inppp = null;
                 }
             }

@@ -223,11 +223,11 @@ namespace PPTZHLantenor
                             // yields to the UI, so the value always matches outputPath.
                             outstr = Path.GetFileNameWithoutExtension(txtOutputPath.Text);
                             //图片路径
-                            string tuPath = outPath + "\\" + outstr + "\\" + gigyoutuId + ".png";
+                            string tuPath = outPath + Path.DirectorySeparatorChar + outstr + Path.DirectorySeparatorChar + gigyoutuId + ".png";
                             //背景路径
-                            string bgPath = outPath + "\\" + outstr + "\\" + gigyoutuId + ".png";
+                            string bgPath = outPath + Path.DirectorySeparatorChar + outstr + Path.DirectorySeparatorChar + gigyoutuId + ".png";
                             //页面背景
-                            string outPageBg = outPath + "\\" + outstr + "\\" + "back.jpg";
+                            string outPageBg = outPath + Path.DirectorySeparatorChar + outstr + Path.DirectorySeparatorChar + "back.jpg";
                             //XML图片保存的数据
                             string itemStr = outstr + "\\" + gigyoutuId + ".png";
                             // itemStr and bigItemStr hold the same relative path: outstr, then the
@@ -244,9 +244,9 @@ namespace PPTZHLantenor
                                 // time it already exists. A failure only shows a message, and the
                                 // shape is still processed, with the export below as the next
                                 // step.
-                                if (!Directory.Exists(outPath + "\\" + outstr))
+                                if (!Directory.Exists(outPath + Path.DirectorySeparatorChar + outstr))
                                 {
-                                    Directory.CreateDirectory(outPath + "\\" + outstr);
+                                    Directory.CreateDirectory(outPath + Path.DirectorySeparatorChar + outstr);
                                 }
                             }
                             catch (Exception dirEx)
@@ -716,11 +716,11 @@ namespace PPTZHLantenor
 
                             outstr = Path.GetFileNameWithoutExtension(txtOutputPath.Text);
                             //图片路径
-                            string tuPath = outPath + "\\" + outstr + "\\" + gigyoutuId + ".png";
+                            string tuPath = outPath + Path.DirectorySeparatorChar + outstr + Path.DirectorySeparatorChar + gigyoutuId + ".png";
                             //背景路径
-                            string bgPath = outPath + "\\" + outstr + "\\" + gigyoutuId + ".png";
+                            string bgPath = outPath + Path.DirectorySeparatorChar + outstr + Path.DirectorySeparatorChar + gigyoutuId + ".png";
                             //页面背景
-                            string outPageBg = outPath + "\\" + outstr + "\\" + "back.jpg";
+                            string outPageBg = outPath + Path.DirectorySeparatorChar + outstr + Path.DirectorySeparatorChar + "back.jpg";
                             //XML图片保存的数据
                             string itemStr = outstr + "\\" + gigyoutuId + ".png";
                             string bigItemStr = outstr + "\\" + gigyoutuId + ".png";
@@ -730,9 +730,9 @@ namespace PPTZHLantenor
                             //首先创建用于保存图片的文件夹
                             try
                             {
-                                if (!Directory.Exists(outPath + "\\" + outstr))
+                                if (!Directory.Exists(outPath + Path.DirectorySeparatorChar + outstr))
                                 {
-                                    Directory.CreateDirectory(outPath + "\\" + outstr);
+                                    Directory.CreateDirectory(outPath + Path.DirectorySeparatorChar + outstr);
                                 }
                             }
                             catch (Exception dirEx)
@@ -945,8 +945,8 @@ namespace PPTZHLantenor
             {
                 // Both COM references are released even on failure. Setting InApp to null is what
                 // makes the guard at the top refuse the next click.
-                if (InApp != null) { Marshal.ReleaseComObject(InApp); InApp = null; }
-                if (Inppp != null) { Marshal.ReleaseComObject(Inppp); Inppp = null; }
+                if (InApp != null) { if (Marshal.IsComObject(InApp)) Marshal.ReleaseComObject(InApp); InApp = null; }
+                if (Inppp != null) { if (Marshal.IsComObject(Inppp)) Marshal.ReleaseComObject(Inppp); Inppp = null; }
             }
             // This is reached only when no exception escaped the try.
             toolStripStatusLabel2.Text = "导出完成";

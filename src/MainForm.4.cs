@@ -417,8 +417,8 @@ namespace PPTZHLantenor
                             // day 2 give the same suffix. The random key is what keeps the folder
                             // names of separate runs apart.
                             string riqi = now.Year.ToString() + now.Month.ToString() + now.Day;
-                            path = fullpath + @"\Lantenor" + RandKey + "_" + riqi;
-                            string path1 = path + "\\";
+                            path = fullpath + Path.DirectorySeparatorChar + "Lantenor" + RandKey + "_" + riqi;
+                            string path1 = path + Path.DirectorySeparatorChar;
                             
 
                             filename = "Lantenor" + RandKey + "_" + riqi;
@@ -440,7 +440,7 @@ namespace PPTZHLantenor
                                 foreach (Slide slide in Inppp.Slides)
                                 {
                                     System.Windows.Forms.Application.DoEvents();
-                                    fullpathname = fullpath + @"\Lantenor" + RandKey + "_" + riqi + "\\" + m + ".jpg";
+                                    fullpathname = fullpath + Path.DirectorySeparatorChar + "Lantenor" + RandKey + "_" + riqi + Path.DirectorySeparatorChar + m + ".jpg";
                                     slide.Export(fullpathname, ".jpg", (int)width, (int)height);
                                     this.toolStripStatusLabel3.Text = "正在导出幻灯片" + m;
                                     m++;
@@ -484,6 +484,7 @@ namespace PPTZHLantenor
                                 {
                                     string Result = dlg.FileName.ToString();
                                     FileInfo[] images3 = new DirectoryInfo(@path).GetFiles("*.jpg", SearchOption.TopDirectoryOnly);
+                                    SortAsFileCreationTime(ref images3);
                                     CombineImages(images3, Result);
                                     MessageBox.Show("导出成功", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                     this.toolStripStatusLabel3.Text = "长图合成完毕。";
@@ -519,8 +520,8 @@ namespace PPTZHLantenor
                             DateTime now = new DateTime();
                             now = DateTime.Now;
                             string riqi = now.Year.ToString() + now.Month + now.Day;
-                            path = @fullpath + "\\" + "Lantenor" + RandKey + "_" + riqi;
-                            string path1 = path + "\\";
+                            path = @fullpath + Path.DirectorySeparatorChar + "Lantenor" + RandKey + "_" + riqi;
+                            string path1 = path + Path.DirectorySeparatorChar;
                             string path2 = path + "_mark";
 
                             filename = "Lantenor" + RandKey + "_" + riqi;
@@ -547,7 +548,7 @@ namespace PPTZHLantenor
                                 foreach (Slide slide in Inppp.Slides)
                                 {
                                     System.Windows.Forms.Application.DoEvents();
-                                    fullpathname = fullpath + "\\" + "Lantenor" + RandKey + "_" + riqi + "\\" + m + ".jpg";
+                                    fullpathname = fullpath + Path.DirectorySeparatorChar + "Lantenor" + RandKey + "_" + riqi + Path.DirectorySeparatorChar + m + ".jpg";
                                     slide.Export(fullpathname, ".jpg", (int)width, (int)height);
                                     this.toolStripStatusLabel3.Text = "正在导出幻灯片" + m;
 
@@ -592,8 +593,8 @@ namespace PPTZHLantenor
                                     // Watermarked copies go to the sibling "_mark" folder, and
                                     // only that folder is stitched into the long image. The plain
                                     // exports stay untouched in path.
-                                    string QPath = path2 + "\\" + string.Format("{0,3:000}", num2) + ".jpg";
-                                    string RPath = System.Windows.Forms.Application.StartupPath + "\\logo.jpg";
+                                    string QPath = path2 + Path.DirectorySeparatorChar + string.Format("{0,3:000}", num2) + ".jpg";
+                                    string RPath = System.Windows.Forms.Application.StartupPath + Path.DirectorySeparatorChar + "logo.jpg";
                                     using (FileStream fs = new FileStream(@PPath,
                                                              System.IO.FileMode.Open, System.IO.FileAccess.Read))
                                     {
@@ -631,6 +632,7 @@ namespace PPTZHLantenor
                                     // The free and registered tiers stitch the watermarked copies,
                                     // not the plain exports.
                                     FileInfo[] images3 = new DirectoryInfo(@path2).GetFiles("*.jpg", SearchOption.TopDirectoryOnly);
+                                    SortAsFileCreationTime(ref images3);
                                     CombineImages(images3, Result);
                                     MessageBox.Show("导出成功", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                     this.toolStripStatusLabel3.Text = "长图合成完毕。";

@@ -15,6 +15,12 @@ namespace PPTZHLantenor
 		string fullpath = "";
 		string fullpathname = "";
 		string ShejiID = "";
+		Microsoft.Office.Interop.PowerPoint.Application InApp;
+		Microsoft.Office.Interop.PowerPoint.Presentation Inppp;
+		string path = "";
+		string filename = "";
+		int OutFileWidth = 0;
+		int OutFileHeight = 0;
 		
 		#endregion Variables
 
@@ -72,14 +78,14 @@ namespace PPTZHLantenor
 			if (f.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 			{
 				txtOutputPath.Text = f.FileName;
-				// Splits the chosen path at its last backslash and nests the file in a folder
+				// Splits the chosen path at its last separator and nests the file in a folder
 				// named after it. For example, "C:\out\deck.tu" gives outPath "C:\out\deck", and
 				// the box then shows "C:\out\deck\deck.tu".
-				outPath = txtOutputPath.Text.Substring(0, txtOutputPath.Text.LastIndexOf("\\"));
-				outName = txtOutputPath.Text.Substring(txtOutputPath.Text.LastIndexOf("\\") + 1);
+				outPath = txtOutputPath.Text.Substring(0, txtOutputPath.Text.LastIndexOf(Path.DirectorySeparatorChar));
+				outName = txtOutputPath.Text.Substring(txtOutputPath.Text.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 				string p = Path.GetFileNameWithoutExtension(outName);
-				outPath = outPath + "\\" + p;
-				txtOutputPath.Text = outPath + "\\" + outName;
+				outPath = outPath + Path.DirectorySeparatorChar + p;
+				txtOutputPath.Text = outPath + Path.DirectorySeparatorChar + outName;
 			}
 			
 		}

@@ -23,6 +23,19 @@ namespace PPTZHLantenor
 			InitializeComponent();
 		}
 
+		/// <summary>
+		/// button6_Click 先 Show 再隐藏，然后 ShowDialog；Mono 的 ShowDialog 会禁用所有打开的窗体，
+		/// 这时也包括本窗体，所以以模态显示时重新启用自己。
+		/// </summary>
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			base.OnVisibleChanged(e);
+			if (Visible && Modal)
+			{
+				Enabled = true;
+			}
+		}
+
 		private void btnLogin_Click(object sender, EventArgs e)
 		{
 			// 账号或密码为空时不登录，窗口保持打开。

@@ -184,12 +184,13 @@ namespace PPTZHLantenor.Tests
         public void WatermarksGoToTheirGridCellWithTheirOpacity()
         {
             string dir = Ui.NewFolder();
-            string mark = Path.Combine(dir, "mark.png");
-            using (Bitmap white = Solid(30, 30, Color.White)) white.Save(mark);
+            string mark = Path.Combine(dir, "logo.jpg");
+            using (Bitmap white = Solid(30, 30, Color.White)) white.Save(mark, System.Drawing.Imaging.ImageFormat.Jpeg);
             using (MainForm form = new MainForm())
+            using (Bitmap red = Solid(300, 300, Color.Red))
             using (Bitmap black = Solid(300, 300, Color.Black))
             {
-                form.ImageWaterMarkPic(black, Path.Combine(dir, "9.jpg"), mark, 9, 100, 5);
+                form.ImageWaterMarkPic(red, Path.Combine(dir, "9.jpg"), mark, 9, 100, 5);
                 form.ImageWaterMarkPic(black, Path.Combine(dir, "1.jpg"), mark, 1, 100, 10);
                 form.ImageWaterMarkText(black, Path.Combine(dir, "5.jpg"), "@示例网站", 5, 100, "DejaVu Sans", 20);
             }
@@ -197,8 +198,8 @@ namespace PPTZHLantenor.Tests
             using (Bitmap topLeft = new Bitmap(Path.Combine(dir, "1.jpg")))
             using (Bitmap centre = new Bitmap(Path.Combine(dir, "5.jpg")))
             {
-                AssertColour(0x808080, bottomRight.GetPixel(275, 275));
-                AssertColour(0x000000, bottomRight.GetPixel(25, 25));
+                AssertColour(0xFF8080, bottomRight.GetPixel(275, 275));
+                AssertColour(0xFF0000, bottomRight.GetPixel(25, 25));
                 AssertColour(0xFFFFFF, topLeft.GetPixel(25, 25));
                 AssertColour(0x000000, topLeft.GetPixel(275, 275));
                 Assert.True(Marked(centre, new Rectangle(100, 135, 100, 30), 0) > 50);

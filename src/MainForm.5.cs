@@ -32,10 +32,10 @@ namespace PPTZHLantenor
             using (Graphics graphic = Graphics.FromImage(bitmap))
             using (FileStream fs = new FileStream(watermarkFilename, FileMode.Open, FileAccess.Read))
             using (Image picture = Image.FromStream(fs))
+            // 先转成 32 位位图：libgdiplus 对 24 位水印按透明度调暗而不是混合
             using (Bitmap watermark = new Bitmap(picture))
             using (ImageAttributes attributes = new ImageAttributes())
             {
-                // 先转成 32 位位图：libgdiplus 对 24 位水印按透明度调暗而不是混合
                 attributes.SetColorMatrix(new ColorMatrix { Matrix33 = watermarkTransparency / 10f }, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
                 Point position = WaterMarkPosition(bitmap.Size, watermark.Size, watermarkStatus);
                 graphic.DrawImage(watermark, new Rectangle(position, watermark.Size), 0, 0, watermark.Width, watermark.Height, GraphicsUnit.Pixel, attributes);

@@ -100,9 +100,9 @@ namespace Microsoft.Office.Interop.PowerPoint
             Shapes = new Shapes(part, part.Slide.CommonSlideData);
             SlideLayoutPart layout = part.SlideLayoutPart;
             // A slide without a background of its own shows its layout's, else its master's.
-            int? colour = Shape.Rgb(part.Slide.CommonSlideData.Background?.BackgroundProperties?.GetFirstChild<A.SolidFill>())
-                ?? Shape.Rgb(layout?.SlideLayout.CommonSlideData.Background?.BackgroundProperties?.GetFirstChild<A.SolidFill>())
-                ?? Shape.Rgb(layout?.SlideMasterPart?.SlideMaster.CommonSlideData.Background?.BackgroundProperties?.GetFirstChild<A.SolidFill>());
+            int? colour = new[] { part.Slide.CommonSlideData, layout?.SlideLayout.CommonSlideData, layout?.SlideMasterPart?.SlideMaster.CommonSlideData }
+                .Select(data => Shape.Rgb(data?.Background?.BackgroundProperties?.GetFirstChild<A.SolidFill>()))
+                .FirstOrDefault(rgb => rgb != null);
             Background = new ShapeRange { Fill = new FillFormat(colour ?? 0xFFFFFF) };
         }
 
@@ -273,7 +273,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         static OpenXmlElement InheritedTransform(OpenXmlPart part, P.PlaceholderShape placeholder)
         {
             SlideLayoutPart layout = (part as SlidePart)?.SlideLayoutPart;
-            OpenXmlPart[] parents = { layout, layout?.SlideMasterPart ?? (part as SlideLayoutPart)?.SlideMasterPart };
+            OpenXmlPart[] parents = { layout, layout?.SlideMasterPart };
             foreach (OpenXmlPart parent in parents.Where(p => p != null))
             {
                 foreach (P.PlaceholderShape match in parent.RootElement.Descendants<P.PlaceholderShape>())

@@ -308,7 +308,9 @@ namespace PPTZHLantenor
                                     // paragraph. So three characters give
                                     // &lt;span…&gt;a&lt;/span&gt;&lt;span…&gt;b&lt;/span&gt;&lt;span…&gt;c&lt;/span&gt;&lt;/p&gt;.
                                     // Changing either end of this fragment breaks that chain.
-                                    spans += "span color=\"" + fontcolor + "\"   fontSize=\"" + szf1 + "\" fontFamily=\"" + fontfamily222 + "\" fontStyle=\"" + italic + "\" fontWeight=\"" + bold + "\"  textDecoration=\"" + underline + "\" &gt;" + txtchar + "&lt;/span&gt;&lt;";
+                                    // The character is escaped twice, for the TextFlow markup and
+                                    // then for this document, so "&" or "<" reads back as itself.
+                                    spans += "span color=\"" + fontcolor + "\"   fontSize=\"" + szf1 + "\" fontFamily=\"" + fontfamily222 + "\" fontStyle=\"" + italic + "\" fontWeight=\"" + bold + "\"  textDecoration=\"" + underline + "\" &gt;" + System.Security.SecurityElement.Escape(System.Security.SecurityElement.Escape(txtchar)) + "&lt;/span&gt;&lt;";
                                 }
 
                                 float x = sh2.Left / (float)72.0000 * (float)96.0000;  // 贴图左边界

@@ -85,7 +85,7 @@ namespace PPTZHLantenor.Tests
             Assert.Equal("DejaVu Sans", Attr(box, "autoFontFamily"));
             XElement flow = XElement.Parse(box.Element("textInput").Value.Replace("<![CDATA[", "").Replace("]]>", ""), LoadOptions.PreserveWhitespace);
             List<XElement> spans = flow.Descendants().Where(e => e.Name.LocalName == "span").ToList();
-            Assert.Equal("Hi 你好ok", string.Concat(spans.Select(s => s.Value)));
+            Assert.Equal("Hi 你好o<&", string.Concat(spans.Select(s => s.Value)));
             Assert.Equal(new[] { "#ff0000", "bold", "", "", "37.33" },
                 new[] { Attr(spans[3], "color"), Attr(spans[3], "fontWeight"), Attr(spans[3], "fontStyle"), Attr(spans[3], "textDecoration"), Attr(spans[3], "fontSize").Substring(0, 5) });
             Assert.Equal(new[] { "#0000ff", "", "italic", "underline", "26.66" },

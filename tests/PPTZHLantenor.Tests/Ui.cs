@@ -79,11 +79,13 @@ namespace PPTZHLantenor.Tests
             ((Button)dialog.CancelButton).PerformClick();
         }
 
-        /// <summary>Types a path into a file dialog and accepts it.</summary>
+        /// <summary>Types a path into a file dialog and accepts it, once the dialog has drawn its folder's thumbnails.</summary>
         public static Action<Form> File(string path)
         {
             return dialog =>
             {
+                // Mono's file dialog deadlocks when it is closed while a thread still makes thumbnails of the folder's pictures.
+                for (DateTime end = DateTime.Now.AddMilliseconds(500); DateTime.Now < end; Application.DoEvents()) System.Threading.Thread.Sleep(10);
                 dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
                 Ok(dialog);
             };

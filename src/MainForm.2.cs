@@ -165,7 +165,7 @@ namespace PPTZHLantenor
                         string outputfilename = "";
                          foreach (Microsoft.Office.Interop.PowerPoint.Shape sh2 in slide.Shapes)
                         {
-                            Random ran = new Random();
+                            Random ran = new Random(Guid.NewGuid().GetHashCode());
 
                             // One random number per shape does three jobs. It names the PNG, it
                             // becomes cur_pic_data_id on the img element, and it is the id of the
@@ -740,10 +740,10 @@ namespace PPTZHLantenor
                                        "\" saved=\"true\" orientation=\"0\" uploadTime=\"" + crtime2 + "\" createTime=\"" + crtime2 + "\" updateTime=\"" + crtime2 + "\" used_count=\"1\" isUseAutoSj=\"false\" imgSize=\"6672\" cach_url=\"" + ranoutput + ".png\" catalogName=\"未分类\" desc=\"null\"/>\r\n";
 
                             }
-                            else
+                            else if (sh2.Type != Microsoft.Office.Core.MsoShapeType.msoChart && sh2.Type != Microsoft.Office.Core.MsoShapeType.msoAutoShape && sh2.Type != Microsoft.Office.Core.MsoShapeType.msoSmartArt)
                             {
                                 // Any shape type not matched above is exported as an image in the
-                                // same way.
+                                // same way; charts and shapes whose box is unchecked are left out.
                                 object[] args = new object[5];
                                 args[0] = imgpath;
                                 args[1] = Microsoft.Office.Interop.PowerPoint.PpShapeFormat.ppShapeFormatPNG;
@@ -785,7 +785,7 @@ namespace PPTZHLantenor
                          //母板部分
                          foreach (Microsoft.Office.Interop.PowerPoint.Shape sh2 in Inppp.SlideMaster.Shapes)
                         {
-                            Random ran = new Random();
+                            Random ran = new Random(Guid.NewGuid().GetHashCode());
                             int ranoutput = ran.Next();
                             System.Guid gui = System.Guid.NewGuid();
                             string gui2 = gui.ToString();

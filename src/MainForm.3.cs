@@ -185,11 +185,12 @@ namespace PPTZHLantenor
 
                         foreach (Shape shape in inSlide.Shapes)
                         {
-                            // A new Random is created for each shape. RandKey ends up in the image
+                            // A new Random is created for each shape, seeded from a new Guid, since
+                            // clock seeds repeat within one tick. RandKey ends up in the image
                             // file name, in cur_pic_data_id on the img entry, and as the id of the
                             // pic entry in the catalogue. That shared value is the only link
                             // between an image and its catalogue record.
-                            Random ran = new Random();
+                            Random ran = new Random(Guid.NewGuid().GetHashCode());
                             int RandKey = ran.Next();
                             Guid guid = Guid.NewGuid();
                             DateTime dt = new DateTime();
@@ -346,8 +347,7 @@ namespace PPTZHLantenor
                             else if (shape.Type == MsoShapeType.msoChart && chart.Checked == true)//图表
                             {
                                 // Charts take this branch only while the chart box is checked.
-                                // With the box unchecked, a chart falls through to the final else
-                                // and is exported the same way.
+                                // With the box unchecked, a chart is left out.
                                 object[] obj = new object[5];
                                 obj[0] = tuPath;
                                 obj[1] = PpShapeFormat.ppShapeFormatPNG;
@@ -380,9 +380,8 @@ namespace PPTZHLantenor
                             else if (shape.Type == MsoShapeType.msoAutoShape && sharp.Checked == true)
                             {
                                 // Autoshapes come here only while sharp is checked; with it
-                                // unchecked they fall through to the final else and are exported
-                                // anyway. Autoshapes that carry text also arrive here, because the
-                                // first branch excludes them.
+                                // unchecked they are left out. Autoshapes that carry text also
+                                // arrive here, because the first branch excludes them.
                                 object[] obj = new object[5];
                                 obj[0] = tuPath;
                                 obj[1] = PpShapeFormat.ppShapeFormatPNG;
@@ -417,7 +416,7 @@ namespace PPTZHLantenor
                             else if (shape.Type == MsoShapeType.msoSmartArt && sharp.Checked == true)
                             {
                                 // SmartArt uses the same sharp box as autoshapes. With the box
-                                // unchecked, SmartArt reaches the final else.
+                                // unchecked, SmartArt is left out.
                                 object[] obj = new object[5];
                                 obj[0] = tuPath;
                                 obj[1] = PpShapeFormat.ppShapeFormatPNG;
@@ -646,12 +645,11 @@ namespace PPTZHLantenor
                                 DataXML += "<pic id=\"" + RandKey + "\" fileName=\"" + fileNameStr + "\" url=\"" + bigItemStr + "\" large_url=\"" + bigItemStr + "\" width=\"NaN\" originWidth=\"" + zwidth + "\" height=\"NaN\" originHeight=\"" + zheight + "\" saved=\"true\" orientation=\"0\" uploadTime=\"" + time + "\" createTime=\"" + time + "\" updateTime=\"" + time + "\" used_count=\"1\" isUseAutoSj=\"false\" imgSize=\"6672\" cach_url=\"" + RandKey + ".png\" catalogName=\"未分类\" desc=\"null\"/>\r\n";
 
                             }
-                            else
+                            else if (shape.Type != MsoShapeType.msoChart && shape.Type != MsoShapeType.msoAutoShape && shape.Type != MsoShapeType.msoSmartArt)
                             {
-                                // Every slide shape not caught by a branch above ends up here. So
-                                // every slide shape yields one PNG, one img entry and one pic
-                                // entry. The chart and sharp boxes only choose which branch a
-                                // shape goes through, not whether it is exported.
+                                // Every other slide shape not caught by a branch above ends up
+                                // here, so it yields one PNG, one img entry and one pic entry.
+                                // Charts and shapes whose box is unchecked are left out.
                                 object[] obj = new object[5];
                                 obj[0] = tuPath;
                                 obj[1] = PpShapeFormat.ppShapeFormatPNG;
@@ -690,7 +688,7 @@ namespace PPTZHLantenor
                         // produce nothing.
                         foreach (Shape shape in Inppp.SlideMaster.Shapes)
                         {
-                            Random ran = new Random();
+                            Random ran = new Random(Guid.NewGuid().GetHashCode());
                             int RandKey = ran.Next();
                             Guid guid = Guid.NewGuid();
                             DateTime dt = new DateTime();

@@ -125,6 +125,23 @@ namespace PPTZHLantenor.Tests
     
 
         [Fact]
+        public void BothConvertersLeaveOutShapesWhoseBoxIsUnchecked()
+        {
+            foreach (string button in new[] { "btnConvert", "button5" })
+            {
+                string dir = Ui.NewFolder();
+                using (MainForm form = Ui.Start())
+                {
+                    Ui.Get<CheckBox>(form, "sharp").Checked = false;
+                    XDocument tu = Convert(form, "deck169.pptx", dir, button);
+                    // Slide 1 keeps its picture, the master's picture and, as a picture too, its text box; not the rectangle.
+                    Assert.Equal(button == "btnConvert" ? 2 : 3, tu.Descendants("page").First().Elements("img").Count());
+                    AssertImagesAgree(tu, dir);
+                }
+            }
+        }
+
+        [Fact]
         public void BothConvertersRefuseAMissingInputABlankOutputAndASecondRun()
         {
             foreach (string button in new[] { "btnConvert", "button5" })

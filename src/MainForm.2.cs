@@ -15,7 +15,7 @@ namespace PPTZHLantenor
         /// Converts the chosen presentation. It opens the file through InApp and writes one page
         /// per slide, with text boxes as textFlow and other shapes as PNG images. It adds the
         /// slide-master shapes to every page, then writes the XML to the output path. Any failure
-        /// is rethrown after the COM objects are released.
+        /// is shown in a message box, and the COM objects are released.
         /// </summary>
         private void btnConvert_Click(object sender, EventArgs e)
         {
@@ -52,6 +52,8 @@ namespace PPTZHLantenor
             
             try
             {
+                // The tabs stay disabled while the DoEvents calls below let clicks through.
+                tabControl1.Enabled = false;
                 // The output file is created or emptied here, before the presentation is opened.
                 // Its content is written in one go at the end.
                 using (StreamWriter sw = new StreamWriter(output))
@@ -825,8 +827,8 @@ namespace PPTZHLantenor
                             catch (Exception ex)
                             {
                                 // A failure to create the image folder is only shown here, and the
-                                // master loop carries on. The same failure in the slide loop is
-                                // rethrown.
+                                // master loop carries on. The same failure in the slide loop ends
+                                // the conversion.
                                 MessageBox.Show(ex.Message);
                             }
                             if (sh2.Type == Microsoft.Office.Core.MsoShapeType.msoPicture)
@@ -1049,13 +1051,15 @@ namespace PPTZHLantenor
             }
             catch (Exception ex)
             {
-                throw ex;
+                MessageBox.Show(ex.Message);
+                return;
             }
             finally
             {
                 // This runs after success or failure. Both COM references are released and set to
                 // null. A later click then stops at the InApp check at the top of this handler
                 // until InApp is assigned again.
+                tabControl1.Enabled = true;
                 if (InApp != null)
                 {
                   if (System.Runtime.InteropServices.Marshal.IsComObject(InApp)) System.Runtime.InteropServices.Marshal.ReleaseComObject(InApp);
@@ -1067,7 +1071,7 @@ namespace PPTZHLantenor
                  Inppp = null;
                 }
             }
-            // Reached only when no exception escaped; the finally block has already released the
+            // Reached only when no exception was caught; the finally block has already released the
             // COM objects.
             toolStripStatusLabel2.Text = "导出完成";
             MessageBox.Show("导出成功！", "错误提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);

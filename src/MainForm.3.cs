@@ -58,10 +58,12 @@ namespace PPTZHLantenor
             }
 
 
-            // The catch rethrows every exception. So the status text, the success message and the
+            // The catch shows every exception and returns. So the status text, the success message and the
             // progress reset after the finally only run when every slide was converted.
             try
             {
+                // The tabs stay disabled while the DoEvents calls below let clicks through.
+                tabControl1.Enabled = false;
                 //选中的pptx文件打开方法
                 using (System.IO.StreamWriter newFilePPtx = new System.IO.StreamWriter(outputPath))
                 {
@@ -278,7 +280,7 @@ namespace PPTZHLantenor
                                 // back keeps the exported file and the file opened here the same.
                                 string strpic = obj[0].ToString();
                                 // FileMode.Open throws if Export wrote no file. That exception
-                                // ends the whole conversion through the rethrow below, and no XML
+                                // ends the whole conversion through the catch below, and no XML
                                 // is written.
                                 using (System.IO.FileStream fs = new System.IO.FileStream(strpic, System.IO.FileMode.Open, System.IO.FileAccess.Read))
                                 {
@@ -935,18 +937,20 @@ namespace PPTZHLantenor
             }
             catch (Exception ex)
             {
-                // The rethrow skips the status update and the success message; the finally still
+                // The return skips the status update and the success message; the finally still
                 // runs.
-                throw ex;
+                MessageBox.Show(ex.Message);
+                return;
             }
             finally
             {
                 // Both COM references are released even on failure. Setting InApp to null is what
                 // makes the guard at the top refuse the next click.
+                tabControl1.Enabled = true;
                 if (InApp != null) { if (Marshal.IsComObject(InApp)) Marshal.ReleaseComObject(InApp); InApp = null; }
                 if (Inppp != null) { if (Marshal.IsComObject(Inppp)) Marshal.ReleaseComObject(Inppp); Inppp = null; }
             }
-            // This is reached only when no exception escaped the try.
+            // This is reached only when no exception was caught.
             toolStripStatusLabel2.Text = "导出完成";
             MessageBox.Show("导出成功！", "错误提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Information);
             // Both bars go back to 0, so the next run starts from an empty bar.

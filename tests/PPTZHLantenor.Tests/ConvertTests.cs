@@ -142,6 +142,43 @@ namespace PPTZHLantenor.Tests
         }
 
         [Fact]
+        public void AConverterClickedDuringAConversionDoesNotStartASecondOne()
+        {
+            string dir = Ui.NewFolder();
+            using (MainForm form = Ui.Start())
+            using (Timer click = new Timer { Interval = 1 })
+            {
+                Ui.Click(form, "btnInputPath", Ui.File(Ui.Data("deck169.pptx")));
+                Ui.Click(form, "btnOutputPath", Ui.File(Path.Combine(dir, "deck.tu")));
+                // The conversion's own DoEvents runs this tick at the first slide.
+                click.Tick += (sender, e) => { click.Stop(); Ui.Get<Button>(form, "button5").PerformClick(); };
+                click.Start();
+                Assert.Equal(new[] { "导出成功！" }, Ui.Click(form, "btnConvert", Ui.Ok));
+                Assert.False(click.Enabled);
+            }
+            Assert.Equal(2, XDocument.Parse(File.ReadAllText(Path.Combine(dir, "deck", "deck.tu"))).Descendants("page").Count());
+        }
+
+        [Fact]
+        public void BothConvertersReportADeckTheyCannotOpen()
+        {
+            foreach (string button in new[] { "btnConvert", "button5" })
+            {
+                string dir = Ui.NewFolder();
+                string deck = Path.Combine(dir, "broken.pptx");
+                File.WriteAllText(deck, "not a deck");
+                using (MainForm form = Ui.Start())
+                {
+                    Ui.Click(form, "btnInputPath", Ui.File(deck));
+                    Ui.Click(form, "btnOutputPath", Ui.File(Path.Combine(dir, "deck.tu")));
+                    List<string> texts = Ui.Click(form, button, Ui.Ok);
+                    Assert.NotEqual("导出成功！", Assert.Single(texts));
+                    Assert.True(Ui.Get<TabControl>(form, "tabControl1").Enabled);
+                }
+            }
+        }
+
+        [Fact]
         public void BothConvertersRefuseAMissingInputABlankOutputAndASecondRun()
         {
             foreach (string button in new[] { "btnConvert", "button5" })

@@ -59,9 +59,10 @@ namespace PPTZHLantenor
             FileStream fileStream = new FileStream(fileNamePath, FileMode.Open, FileAccess.Read);
             BinaryReader r = new BinaryReader(fileStream);
             //2.生成标准数据头及尾部标准加密字符串
-            string formdataBoundary = "";
-            byte[] boundaryBytes = System.Text.Encoding.ASCII.GetBytes(formdataBoundary);
+            string formdataBoundary = "----" + DateTime.Now.Ticks.ToString("x");
+            byte[] boundaryBytes = System.Text.Encoding.ASCII.GetBytes("\r\n--" + formdataBoundary + "--\r\n");
             StringBuilder sbHeader = new StringBuilder();
+            sbHeader.Append("--" + formdataBoundary + "\r\nContent-Disposition: form-data; name=\"file\"; filename=\"" + Path.GetFileName(fileNamePath) + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
             string postHeader = sbHeader.ToString();
             byte[] postHeaderBytes = Encoding.UTF8.GetBytes(postHeader);
             //2.1.公共的请求头，包含Post地址，容量大小等。

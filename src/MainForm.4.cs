@@ -269,13 +269,14 @@ namespace PPTZHLantenor
         private void CombineImages(FileInfo[] files, string toPath, ImageMergeOrientation mergeType = ImageMergeOrientation.Vertical)
         {
             string outSavePath = toPath;
-            // The query is deferred, so each Sum or Max call below opens every file again.
-            var images = from f in files select Image.FromFile(f.FullName);
+            // Each file is opened once to measure it, and closed again before drawing.
+            var images = (from f in files select Image.FromFile(f.FullName)).ToList();
             // Vertical merge: width is the widest image and height is the sum of heights. Three
             // 960 x 720 slides give 960 x 2160. An empty file list throws, from Max or from a
             // zero-size Bitmap.
             int width = mergeType == ImageMergeOrientation.Horizontal ? images.Sum(img => img.Width) : images.Max(img => img.Width);
             int height = mergeType == ImageMergeOrientation.Vertical ? images.Sum(img => img.Height) : images.Max(img => img.Height);
+            images.ForEach(img => img.Dispose());
             Bitmap bitmap = new Bitmap(width, height);
             Graphics graphic = Graphics.FromImage(bitmap);
             // Any area left uncovered by images narrower than the widest one keeps this background

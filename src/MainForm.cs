@@ -51,7 +51,7 @@ namespace PPTZHLantenor
 			f.RestoreDirectory = true;
 			f.CheckFileExists = true;
 			f.FileName = txtInputPath.Text;
-			if (Directory.Exists(f.FileName))
+			if (File.Exists(f.FileName))
 			{
 				f.InitialDirectory = Path.GetDirectoryName(f.FileName);
 			}
@@ -69,7 +69,7 @@ namespace PPTZHLantenor
 			f.FilterIndex = 2;
 			f.RestoreDirectory = true;
 			f.FileName = txtOutputPath.Text;
-			if (Directory.Exists(f.FileName))
+			if (File.Exists(f.FileName))
 			{
 				f.InitialDirectory = Path.GetDirectoryName(f.FileName);
 			}

@@ -397,10 +397,18 @@ namespace PPTZHLantenor
                             string PPtSourcePath = textBox4.Text;
                             // The three flags are ReadOnly, Untitled and WithWindow. The
                             // presentation opens read-only, as an untitled copy, with no window.
-                            Inppp = InApp.Presentations.Open(PPtSourcePath,
-                                Microsoft.Office.Core.MsoTriState.msoTrue,
-                                Microsoft.Office.Core.MsoTriState.msoTrue,
-                                Microsoft.Office.Core.MsoTriState.msoFalse);
+                            try
+                            {
+                                Inppp = InApp.Presentations.Open(PPtSourcePath,
+                                    Microsoft.Office.Core.MsoTriState.msoTrue,
+                                    Microsoft.Office.Core.MsoTriState.msoTrue,
+                                    Microsoft.Office.Core.MsoTriState.msoFalse);
+                            }
+                            catch (Exception ex)
+                            {
+                                MessageBox.Show(ex.Message);
+                                return;
+                            }
 
                             // Slide size is in points (72 per inch) and is scaled to pixels at 96
                             // DPI, the same value written to ExportBitmapResolution. A 720 x 540
@@ -503,7 +511,15 @@ namespace PPTZHLantenor
                                 return;
                             }
                             string PPtSourcePath = textBox4.Text;
-                            Inppp = InApp.Presentations.Open(PPtSourcePath, Microsoft.Office.Core.MsoTriState.msoTrue, Microsoft.Office.Core.MsoTriState.msoTrue, Microsoft.Office.Core.MsoTriState.msoFalse);
+                            try
+                            {
+                                Inppp = InApp.Presentations.Open(PPtSourcePath, Microsoft.Office.Core.MsoTriState.msoTrue, Microsoft.Office.Core.MsoTriState.msoTrue, Microsoft.Office.Core.MsoTriState.msoFalse);
+                            }
+                            catch (Exception ex)
+                            {
+                                MessageBox.Show(ex.Message);
+                                return;
+                            }
 
                             // Same points-to-pixels scale as the member branch: 720 pt becomes 960
                             // px.

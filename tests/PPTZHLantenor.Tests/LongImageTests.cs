@@ -110,6 +110,20 @@ namespace PPTZHLantenor.Tests
         }
 
         [Fact]
+        public void ADeckThatCannotBeOpenedIsReported()
+        {
+            string dir = Ui.NewFolder();
+            string deck = Path.Combine(dir, "broken.pptx");
+            File.WriteAllText(deck, "not a deck");
+            using (MainForm form = Ui.Start())
+            {
+                List<string> texts = LongImage(form, dir, Ui.File(deck), Ui.SignIn("user", "secret"), Ui.Ok);
+                Assert.Equal(3, texts.Count);
+                Assert.NotEqual("导出成功", texts.Last());
+            }
+        }
+
+        [Fact]
         public void EmptySignInIsRefusedAndCancellingTheSignInOrTheSaveSaysSo()
         {
             string dir = Ui.NewFolder();

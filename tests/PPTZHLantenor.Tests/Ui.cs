@@ -13,6 +13,12 @@ namespace PPTZHLantenor.Tests
     /// <summary>Drives MainForm as a user does: shown, clicked, its modal dialogs answered.</summary>
     static class Ui
     {
+        // Mono's file dialog first opens the desktop folder, and stops on a message box where there is none.
+        static Ui()
+        {
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
+        }
+
         public static string Data(string name)
         {
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name);

@@ -10,14 +10,25 @@ namespace PPTZHLantenor.Tests
 {
     public class ConvertTests
     {
-        /// <summary>Chooses the deck and dir/deck.tu through both file dialogs, then clicks convert.</summary>
+        /// <summary>Chooses the deck and dir/deck.tu through both file dialogs.</summary>
+        static void Choose(MainForm form, string deck, string dir)
+        {
+            Ui.Click(form, "btnInputPath", Ui.File(deck));
+            Ui.Click(form, "btnOutputPath", Ui.File(Path.Combine(dir, "deck.tu")));
+        }
+
+        static XDocument ReadTu(string dir)
+        {
+            return XDocument.Parse(File.ReadAllText(Path.Combine(dir, "deck", "deck.tu")));
+        }
+
+        /// <summary>Chooses the test deck and dir/deck.tu, then clicks convert.</summary>
         static XDocument Convert(MainForm form, string deck, string dir, string button)
         {
-            Ui.Click(form, "btnInputPath", Ui.File(Ui.Data(deck)));
-            Ui.Click(form, "btnOutputPath", Ui.File(Path.Combine(dir, "deck.tu")));
+            Choose(form, Ui.Data(deck), dir);
             Assert.Equal(new[] { "导出成功！" }, Ui.Click(form, button, Ui.Ok));
             Assert.Equal("导出完成", Ui.Get<StatusStrip>(form, "statusStrip1").Items["toolStripStatusLabel2"].Text);
-            return XDocument.Parse(File.ReadAllText(Path.Combine(dir, "deck", "deck.tu")));
+            return ReadTu(dir);
         }
 
         static string Attr(XElement element, string name)
@@ -148,15 +159,14 @@ namespace PPTZHLantenor.Tests
             using (MainForm form = Ui.Start())
             using (Timer click = new Timer { Interval = 1 })
             {
-                Ui.Click(form, "btnInputPath", Ui.File(Ui.Data("deck169.pptx")));
-                Ui.Click(form, "btnOutputPath", Ui.File(Path.Combine(dir, "deck.tu")));
+                Choose(form, Ui.Data("deck169.pptx"), dir);
                 // The conversion's own DoEvents runs this tick at the first slide.
                 click.Tick += (sender, e) => { click.Stop(); Ui.Get<Button>(form, "button5").PerformClick(); };
                 click.Start();
                 Assert.Equal(new[] { "导出成功！" }, Ui.Click(form, "btnConvert", Ui.Ok));
                 Assert.False(click.Enabled);
             }
-            Assert.Equal(2, XDocument.Parse(File.ReadAllText(Path.Combine(dir, "deck", "deck.tu"))).Descendants("page").Count());
+            Assert.Equal(2, ReadTu(dir).Descendants("page").Count());
         }
 
         [Fact]
@@ -169,8 +179,7 @@ namespace PPTZHLantenor.Tests
                 File.WriteAllText(deck, "not a deck");
                 using (MainForm form = Ui.Start())
                 {
-                    Ui.Click(form, "btnInputPath", Ui.File(deck));
-                    Ui.Click(form, "btnOutputPath", Ui.File(Path.Combine(dir, "deck.tu")));
+                    Choose(form, deck, dir);
                     List<string> texts = Ui.Click(form, button, Ui.Ok);
                     Assert.NotEqual("导出成功！", Assert.Single(texts));
                     Assert.True(Ui.Get<TabControl>(form, "tabControl1").Enabled);

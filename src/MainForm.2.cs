@@ -364,6 +364,7 @@ namespace PPTZHLantenor
                                     // make zoom positive infinity, since this is float division.
                                     origin_width = image.Width * 96;
                                     origin_height = image.Height * 96;
+                                    image.Dispose();
 
                                     origin_width = origin_width / (float)72.0000;
                                     origin_height = origin_height / (float)72.0000;
@@ -407,6 +408,7 @@ namespace PPTZHLantenor
                                     Image image = Image.FromStream(fs);
                                     origin_width = image.Width * 96;
                                     origin_height = image.Height * 96;
+                                    image.Dispose();
 
                                     origin_width = origin_width / (float)72.0000;
                                     origin_height = origin_height / (float)72.0000;
@@ -447,6 +449,7 @@ namespace PPTZHLantenor
                                     Image image = Image.FromStream(fs);
                                     origin_width = image.Width * 96;
                                     origin_height = image.Height * 96;
+                                    image.Dispose();
 
                                     origin_width = origin_width / (float)72.0000;
                                     origin_height = origin_height / (float)72.0000;
@@ -486,6 +489,7 @@ namespace PPTZHLantenor
                                     Image image = Image.FromStream(fs);
                                     origin_width = image.Width * 96;
                                     origin_height = image.Height * 96;
+                                    image.Dispose();
 
                                     origin_width = origin_width / (float)72.0000;
                                     origin_height = origin_height / (float)72.0000;
@@ -524,6 +528,7 @@ namespace PPTZHLantenor
                                     Image image = Image.FromStream(fs);
                                     origin_width = image.Width * 96;
                                     origin_height = image.Height * 96;
+                                    image.Dispose();
 
                                     origin_width = origin_width / (float)72.0000;
                                     origin_height = origin_height / (float)72.0000;
@@ -564,6 +569,7 @@ namespace PPTZHLantenor
                                     Image image = Image.FromStream(fs);
                                     origin_width = image.Width * 96;
                                     origin_height = image.Height * 96;
+                                    image.Dispose();
 
                                     origin_width = origin_width / (float)72.0000;
                                     origin_height = origin_height / (float)72.0000;
@@ -604,6 +610,7 @@ namespace PPTZHLantenor
                                     Image image = Image.FromStream(fs);
                                     origin_width = image.Width * 96;
                                     origin_height = image.Height * 96;
+                                    image.Dispose();
 
                                     origin_width = origin_width / (float)72.0000;
                                     origin_height = origin_height / (float)72.0000;
@@ -642,6 +649,7 @@ namespace PPTZHLantenor
                                     Image image = Image.FromStream(fs);
                                     origin_width = image.Width * 96;
                                     origin_height = image.Height * 96;
+                                    image.Dispose();
 
                                     origin_width = origin_width / (float)72.0000;
                                     origin_height = origin_height / (float)72.0000;
@@ -680,6 +688,7 @@ namespace PPTZHLantenor
                                     Image image = Image.FromStream(fs);
                                     origin_width = image.Width * 96;
                                     origin_height = image.Height * 96;
+                                    image.Dispose();
 
                                     origin_width = origin_width / (float)72.0000;
                                     origin_height = origin_height / (float)72.0000;
@@ -720,6 +729,7 @@ namespace PPTZHLantenor
                                     Image image = Image.FromStream(fs);
                                     origin_width = image.Width * 96;
                                     origin_height = image.Height * 96;
+                                    image.Dispose();
 
                                     origin_width = origin_width / (float)72.0000;
                                     origin_height = origin_height / (float)72.0000;
@@ -760,6 +770,7 @@ namespace PPTZHLantenor
                                     Image image = Image.FromStream(fs);
                                     origin_width = image.Width * 96;
                                     origin_height = image.Height * 96;
+                                    image.Dispose();
 
                                     origin_width = origin_width / (float)72.0000;
                                     origin_height = origin_height / (float)72.0000;
@@ -847,6 +858,7 @@ namespace PPTZHLantenor
                                     Image image = Image.FromStream(fs);
                                     origin_width = image.Width * 96;
                                     origin_height = image.Height * 96;
+                                    image.Dispose();
 
                                     origin_width = origin_width / (float)72.0000;
                                     origin_height = origin_height / (float)72.0000;
@@ -886,6 +898,7 @@ namespace PPTZHLantenor
                                     Image image = Image.FromStream(fs);
                                     origin_width = image.Width * 96;
                                     origin_height = image.Height * 96;
+                                    image.Dispose();
 
                                     origin_width = origin_width / (float)72.0000;
                                     origin_height = origin_height / (float)72.0000;
@@ -924,6 +937,7 @@ namespace PPTZHLantenor
                                     Image image = Image.FromStream(fs);
                                     origin_width = image.Width * 96;
                                     origin_height = image.Height * 96;
+                                    image.Dispose();
 
                                     origin_width = origin_width / (float)72.0000;
                                     origin_height = origin_height / (float)72.0000;
@@ -963,6 +977,7 @@ namespace PPTZHLantenor
                                     Image image = Image.FromStream(fs);
                                     origin_width = image.Width * 96;
                                     origin_height = image.Height * 96;
+                                    image.Dispose();
 
                                     origin_width = origin_width / (float)72.0000;
                                     origin_height = origin_height / (float)72.0000;
@@ -1001,6 +1016,7 @@ namespace PPTZHLantenor
                                     Image image = Image.FromStream(fs);
                                     origin_width = image.Width * 96;
                                     origin_height = image.Height * 96;
+                                    image.Dispose();
 
                                     origin_width = origin_width / (float)72.0000;
                                     origin_height = origin_height / (float)72.0000;

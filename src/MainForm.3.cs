@@ -288,6 +288,7 @@ namespace PPTZHLantenor
                                     //保存原始图形大小，此会影响到缩放比例
                                     zwidth = objImage.Width * 96;
                                     zheight = objImage.Height * 96;
+                                    objImage.Dispose();
                                     zwidth = zwidth / 72.0f;
                                     zheight = zheight / 72.0f;
                                     // Zoom is taken from width alone, and the entry carries only
@@ -332,6 +333,7 @@ namespace PPTZHLantenor
                                     //保存原始图形大小，此会影响到缩放比例
                                     zwidth = objImage.Width * 96;
                                     zheight = objImage.Height * 96;
+                                    objImage.Dispose();
                                     zwidth = zwidth / 72.0f;
                                     zheight = zheight / 72.0f;
                                     zoom = shwidth / zwidth;
@@ -367,6 +369,7 @@ namespace PPTZHLantenor
                                     //保存原始图形大小，此会影响到缩放比例
                                     zwidth = objImage.Width * 96;
                                     zheight = objImage.Height * 96;
+                                    objImage.Dispose();
                                     zwidth = zwidth / 72.0f;
                                     zheight = zheight / 72.0f;
                                     zoom = shwidth / zwidth;
@@ -401,6 +404,7 @@ namespace PPTZHLantenor
                                     //保存原始图形大小，此会影响到缩放比例
                                     zwidth = objImage.Width * 96;
                                     zheight = objImage.Height * 96;
+                                    objImage.Dispose();
                                     zwidth = zwidth / 72.0f;
                                     zheight = zheight / 72.0f;
                                     zoom = shwidth / zwidth;
@@ -436,6 +440,7 @@ namespace PPTZHLantenor
                                     //保存原始图形大小，此会影响到缩放比例
                                     zwidth = objImage.Width * 96;
                                     zheight = objImage.Height * 96;
+                                    objImage.Dispose();
                                     zwidth = zwidth / 72.0f;
                                     zheight = zheight / 72.0f;
                                     zoom = shwidth / zwidth;
@@ -470,6 +475,7 @@ namespace PPTZHLantenor
                                     //保存原始图形大小，此会影响到缩放比例
                                     zwidth = objImage.Width * 96;
                                     zheight = objImage.Height * 96;
+                                    objImage.Dispose();
                                     zwidth = zwidth / 72.0f;
                                     zheight = zheight / 72.0f;
                                     zoom = shwidth / zwidth;
@@ -504,6 +510,7 @@ namespace PPTZHLantenor
                                     //保存原始图形大小，此会影响到缩放比例
                                     zwidth = objImage.Width * 96;
                                     zheight = objImage.Height * 96;
+                                    objImage.Dispose();
                                     zwidth = zwidth / 72.0f;
                                     zheight = zheight / 72.0f;
                                     zoom = shwidth / zwidth;
@@ -538,6 +545,7 @@ namespace PPTZHLantenor
                                     //保存原始图形大小，此会影响到缩放比例
                                     zwidth = objImage.Width * 96;
                                     zheight = objImage.Height * 96;
+                                    objImage.Dispose();
                                     zwidth = zwidth / 72.0f;
                                     zheight = zheight / 72.0f;
                                     zoom = shwidth / zwidth;
@@ -570,6 +578,7 @@ namespace PPTZHLantenor
                                     //保存原始图形大小，此会影响到缩放比例
                                     zwidth = objImage.Width * 96;
                                     zheight = objImage.Height * 96;
+                                    objImage.Dispose();
                                     zwidth = zwidth / 72.0f;
                                     zheight = zheight / 72.0f;
                                     zoom = shwidth / zwidth;
@@ -602,6 +611,7 @@ namespace PPTZHLantenor
                                     //保存原始图形大小，此会影响到缩放比例
                                     zwidth = objImage.Width * 96;
                                     zheight = objImage.Height * 96;
+                                    objImage.Dispose();
                                     zwidth = zwidth / 72.0f;
                                     zheight = zheight / 72.0f;
                                     zoom = shwidth / zwidth;
@@ -634,6 +644,7 @@ namespace PPTZHLantenor
                                     //保存原始图形大小，此会影响到缩放比例
                                     zwidth = objImage.Width * 96;
                                     zheight = objImage.Height * 96;
+                                    objImage.Dispose();
                                     zwidth = zwidth / 72.0f;
                                     zheight = zheight / 72.0f;
                                     zoom = shwidth / zwidth;
@@ -669,6 +680,7 @@ namespace PPTZHLantenor
                                     //保存原始图形大小，此会影响到缩放比例
                                     zwidth = objImage.Width * 96;
                                     zheight = objImage.Height * 96;
+                                    objImage.Dispose();
                                     zwidth = zwidth / 72.0f;
                                     zheight = zheight / 72.0f;
                                     zoom = shwidth / zwidth;
@@ -764,6 +776,7 @@ namespace PPTZHLantenor
                                     //保存原始图形大小，此会影响到缩放比例
                                     zwidth = objImage.Width * 96;
                                     zheight = objImage.Height * 96;
+                                    objImage.Dispose();
                                     zwidth = zwidth / 72.0f;
                                     zheight = zheight / 72.0f;
                                     zoom = shwidth / zwidth;
@@ -797,6 +810,7 @@ namespace PPTZHLantenor
                                     //保存原始图形大小，此会影响到缩放比例
                                     zwidth = objImage.Width * 96;
                                     zheight = objImage.Height * 96;
+                                    objImage.Dispose();
                                     zwidth = zwidth / 72.0f;
                                     zheight = zheight / 72.0f;
                                     zoom = shwidth / zwidth;
@@ -827,6 +841,7 @@ namespace PPTZHLantenor
                                     //保存原始图形大小，此会影响到缩放比例
                                     zwidth = objImage.Width * 96;
                                     zheight = objImage.Height * 96;
+                                    objImage.Dispose();
                                     zwidth = zwidth / 72.0f;
                                     zheight = zheight / 72.0f;
                                     zoom = shwidth / zwidth;
@@ -858,6 +873,7 @@ namespace PPTZHLantenor
                                     //保存原始图形大小，此会影响到缩放比例
                                     zwidth = objImage.Width * 96;
                                     zheight = objImage.Height * 96;
+                                    objImage.Dispose();
                                     zwidth = zwidth / 72.0f;
                                     zheight = zheight / 72.0f;
                                     zoom = shwidth / zwidth;
@@ -889,6 +905,7 @@ namespace PPTZHLantenor
                                     //保存原始图形大小，此会影响到缩放比例
                                     zwidth = objImage.Width * 96;
                                     zheight = objImage.Height * 96;
+                                    objImage.Dispose();
                                     zwidth = zwidth / 72.0f;
                                     zheight = zheight / 72.0f;
                                     zoom = shwidth / zwidth;

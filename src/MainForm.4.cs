@@ -478,6 +478,7 @@ namespace PPTZHLantenor
                                         Image imgaefile = Image.FromStream(fs);
                                         OutFileWidth = imgaefile.Width;     // 原始图片的宽
                                         OutFileHeight = imgaefile.Height;
+                                        imgaefile.Dispose();
                                     }
                                     // The "{0,3:000}" format pads to three digits, so the name
                                     // order stays correct only for up to 1000 slides.
@@ -592,6 +593,7 @@ namespace PPTZHLantenor
                                         Image imgaefile = Image.FromStream(fs);
                                         OutFileWidth = imgaefile.Width;     // 原始图片的宽
                                         OutFileHeight = imgaefile.Height;
+                                        imgaefile.Dispose();
                                     }
                                     File.Move(path1 + images[i].Name, path1 + string.Format("{0,3:000}", num1) + ".jpg"); // 移动文件名重命名
                                     num1++;
@@ -627,11 +629,13 @@ namespace PPTZHLantenor
                                             {
                                                 Image img1 = Image.FromFile(PPath);
                                                 ImageWaterMarkPic(img1, QPath, RPath, 9, 50, 5);
+                                                img1.Dispose();
                                             }
                                             else
                                             {
                                                 Image img1 = Image.FromFile(PPath);
                                                 ImageWaterMarkText(img1, QPath, "@示例网站", 9, 80, "微软雅黑", 20);
+                                                img1.Dispose();
 
                                             }
                                         }
@@ -797,6 +801,7 @@ namespace PPTZHLantenor
                          0, 0, wmWidth, wmHeight, System.Drawing.GraphicsUnit.Pixel, ia);
 
 
+            rImg.Dispose();
             rImg = bitmap;
             rGraph.Dispose();
             draw.Dispose();

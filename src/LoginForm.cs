@@ -24,7 +24,7 @@ namespace PPTZHLantenor
 		}
 
 		/// <summary>
-		/// button6_Click 先 Show 再隐藏，然后 ShowDialog；Mono 的 ShowDialog 会禁用所有打开的窗体，
+		/// btnLongImage_Click 先 Show 再隐藏，然后 ShowDialog；Mono 的 ShowDialog 会禁用所有打开的窗体，
 		/// 这时也包括本窗体，所以以模态显示时重新启用自己。
 		/// </summary>
 		protected override void OnVisibleChanged(EventArgs e)

@@ -431,10 +431,10 @@ namespace PPTZHLantenor
                                        "\" saved=\"true\" orientation=\"0\" uploadTime=\"" + crtime2 + "\" createTime=\"" + crtime2 + "\" updateTime=\"" + crtime2 + "\" used_count=\"1\" isUseAutoSj=\"false\" imgSize=\"6672\" cach_url=\"" + ranoutput + ".png\" catalogName=\"未分类\" desc=\"null\"/>\r\n";
 
                             }
-                            else if (sh2.Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape&&sharp.Checked)
+                            else if (sh2.Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape&&shapes.Checked)
                             {
                                 // All auto shapes, with or without text, reach this branch when
-                                // the sharp box is checked.
+                                // the shapes box is checked.
                                 object[] args = new object[5];
                                 args[0] = imgpath;
                                 args[1] = Microsoft.Office.Interop.PowerPoint.PpShapeFormat.ppShapeFormatPNG;
@@ -472,9 +472,9 @@ namespace PPTZHLantenor
                                        "\" saved=\"true\" orientation=\"0\" uploadTime=\"" + crtime2 + "\" createTime=\"" + crtime2 + "\" updateTime=\"" + crtime2 + "\" used_count=\"1\" isUseAutoSj=\"false\" imgSize=\"6672\" cach_url=\"" + ranoutput + ".png\" catalogName=\"未分类\" desc=\"null\"/>\r\n";
 
                             }
-                            else if (sh2.Type == Microsoft.Office.Core.MsoShapeType.msoSmartArt && sharp.Checked)
+                            else if (sh2.Type == Microsoft.Office.Core.MsoShapeType.msoSmartArt && shapes.Checked)
                             {
-                                // SmartArt is also gated by the sharp box.
+                                // SmartArt is also gated by the shapes box.
                                 object[] args = new object[5];
                                 args[0] = imgpath;
                                 args[1] = Microsoft.Office.Interop.PowerPoint.PpShapeFormat.ppShapeFormatPNG;

@@ -19,7 +19,7 @@ namespace PPTZHLantenor
         /// document to the path in txtOutputPath. Everything runs on the UI thread, so the form is
         /// blocked until the last slide is done.
         /// </summary>
-        private void button5_Click(object sender, EventArgs e)
+        private void btnConvertPicture_Click(object sender, EventArgs e)
         {
             // InApp is released and set to null in the finally block below. So after one run, this
             // guard stops every further click until InApp is assigned again.
@@ -382,9 +382,9 @@ namespace PPTZHLantenor
                                 //picdata
                                 DataXML += "<pic id=\"" + RandKey + "\" fileName=\"" + fileNameStr + "\" url=\"" + bigItemStr + "\" large_url=\"" + bigItemStr + "\" width=\"NaN\" originWidth=\"" + zwidth + "\" height=\"NaN\" originHeight=\"" + zheight + "\" saved=\"true\" orientation=\"0\" uploadTime=\"" + time + "\" createTime=\"" + time + "\" updateTime=\"" + time + "\" used_count=\"1\" isUseAutoSj=\"false\" imgSize=\"6672\" cach_url=\"" + RandKey + ".png\" catalogName=\"未分类\" desc=\"null\"/>\r\n";
                             }
-                            else if (shape.Type == MsoShapeType.msoAutoShape && sharp.Checked == true)
+                            else if (shape.Type == MsoShapeType.msoAutoShape && shapes.Checked == true)
                             {
-                                // Autoshapes come here only while sharp is checked; with it
+                                // Autoshapes come here only while the shapes box is checked; with it
                                 // unchecked they are left out. Autoshapes that carry text also
                                 // arrive here, because the first branch excludes them.
                                 object[] obj = new object[5];
@@ -419,9 +419,9 @@ namespace PPTZHLantenor
                             }
 
 
-                            else if (shape.Type == MsoShapeType.msoSmartArt && sharp.Checked == true)
+                            else if (shape.Type == MsoShapeType.msoSmartArt && shapes.Checked == true)
                             {
-                                // SmartArt uses the same sharp box as autoshapes. With the box
+                                // SmartArt uses the same shapes box as autoshapes. With the box
                                 // unchecked, SmartArt is left out.
                                 object[] obj = new object[5];
                                 obj[0] = tuPath;

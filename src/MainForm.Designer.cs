@@ -28,7 +28,7 @@ namespace PPTZHLantenor
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.pictureBox1 = new System.Windows.Forms.PictureBox();
+			this.picBanner = new System.Windows.Forms.PictureBox();
 			this.tabControl1 = new System.Windows.Forms.TabControl();
 			this.tabPage1 = new System.Windows.Forms.TabPage();
 			this.label1 = new System.Windows.Forms.Label();
@@ -38,35 +38,35 @@ namespace PPTZHLantenor
 			this.txtOutputPath = new System.Windows.Forms.TextBox();
 			this.btnOutputPath = new System.Windows.Forms.Button();
 			this.chart = new System.Windows.Forms.CheckBox();
-			this.sharp = new System.Windows.Forms.CheckBox();
+			this.shapes = new System.Windows.Forms.CheckBox();
 			this.btnConvert = new System.Windows.Forms.Button();
-			this.button5 = new System.Windows.Forms.Button();
+			this.btnConvertPicture = new System.Windows.Forms.Button();
 			this.progressBar1 = new System.Windows.Forms.ProgressBar();
 			this.tabPage2 = new System.Windows.Forms.TabPage();
 			this.label3 = new System.Windows.Forms.Label();
-			this.textBox4 = new System.Windows.Forms.TextBox();
-			this.button6 = new System.Windows.Forms.Button();
+			this.txtLongImagePath = new System.Windows.Forms.TextBox();
+			this.btnLongImage = new System.Windows.Forms.Button();
 			this.btnAbout = new System.Windows.Forms.Button();
 			this.btnClose = new System.Windows.Forms.Button();
 			this.statusStrip1 = new System.Windows.Forms.StatusStrip();
 			this.toolStripStatusLabel2 = new System.Windows.Forms.ToolStripStatusLabel();
 			this.toolStripStatusLabel3 = new System.Windows.Forms.ToolStripStatusLabel();
 			this.toolStripProgressBar1 = new System.Windows.Forms.ToolStripProgressBar();
-			((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.picBanner)).BeginInit();
 			this.tabControl1.SuspendLayout();
 			this.tabPage1.SuspendLayout();
 			this.tabPage2.SuspendLayout();
 			this.statusStrip1.SuspendLayout();
 			this.SuspendLayout();
 			// 
-			// pictureBox1
+			// picBanner
 			// 
-			this.pictureBox1.Image = global::PPTZHLantenor.Properties.Resources.banner1;
-			this.pictureBox1.Location = new System.Drawing.Point(0, 0);
-			this.pictureBox1.Name = "pictureBox1";
-			this.pictureBox1.Size = new System.Drawing.Size(560, 90);
-			this.pictureBox1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
-			this.pictureBox1.TabStop = false;
+			this.picBanner.Image = global::PPTZHLantenor.Properties.Resources.banner1;
+			this.picBanner.Location = new System.Drawing.Point(0, 0);
+			this.picBanner.Name = "picBanner";
+			this.picBanner.Size = new System.Drawing.Size(560, 90);
+			this.picBanner.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+			this.picBanner.TabStop = false;
 			// 
 			// tabControl1
 			// 
@@ -88,9 +88,9 @@ namespace PPTZHLantenor
 			this.tabPage1.Controls.Add(this.txtOutputPath);
 			this.tabPage1.Controls.Add(this.btnOutputPath);
 			this.tabPage1.Controls.Add(this.chart);
-			this.tabPage1.Controls.Add(this.sharp);
+			this.tabPage1.Controls.Add(this.shapes);
 			this.tabPage1.Controls.Add(this.btnConvert);
-			this.tabPage1.Controls.Add(this.button5);
+			this.tabPage1.Controls.Add(this.btnConvertPicture);
 			this.tabPage1.Controls.Add(this.progressBar1);
 			this.tabPage1.Location = new System.Drawing.Point(4, 22);
 			this.tabPage1.Name = "tabPage1";
@@ -154,15 +154,15 @@ namespace PPTZHLantenor
 			this.chart.TabIndex = 4;
 			this.chart.Text = "图表转为图片";
 			// 
-			// sharp
+			// shapes
 			// 
-			this.sharp.Checked = true;
-			this.sharp.CheckState = System.Windows.Forms.CheckState.Checked;
-			this.sharp.Location = new System.Drawing.Point(230, 85);
-			this.sharp.Name = "sharp";
-			this.sharp.Size = new System.Drawing.Size(130, 24);
-			this.sharp.TabIndex = 5;
-			this.sharp.Text = "形状转为图片";
+			this.shapes.Checked = true;
+			this.shapes.CheckState = System.Windows.Forms.CheckState.Checked;
+			this.shapes.Location = new System.Drawing.Point(230, 85);
+			this.shapes.Name = "shapes";
+			this.shapes.Size = new System.Drawing.Size(130, 24);
+			this.shapes.TabIndex = 5;
+			this.shapes.Text = "形状转为图片";
 			// 
 			// btnConvert
 			// 
@@ -173,14 +173,14 @@ namespace PPTZHLantenor
 			this.btnConvert.Text = "转换（文字可编辑）";
 			this.btnConvert.Click += new System.EventHandler(this.btnConvert_Click);
 			// 
-			// button5
+			// btnConvertPicture
 			// 
-			this.button5.Location = new System.Drawing.Point(270, 120);
-			this.button5.Name = "button5";
-			this.button5.Size = new System.Drawing.Size(160, 30);
-			this.button5.TabIndex = 7;
-			this.button5.Text = "转换（文字转图片）";
-			this.button5.Click += new System.EventHandler(this.button5_Click);
+			this.btnConvertPicture.Location = new System.Drawing.Point(270, 120);
+			this.btnConvertPicture.Name = "btnConvertPicture";
+			this.btnConvertPicture.Size = new System.Drawing.Size(160, 30);
+			this.btnConvertPicture.TabIndex = 7;
+			this.btnConvertPicture.Text = "转换（文字转图片）";
+			this.btnConvertPicture.Click += new System.EventHandler(this.btnConvertPicture_Click);
 			// 
 			// progressBar1
 			// 
@@ -192,8 +192,8 @@ namespace PPTZHLantenor
 			// tabPage2
 			// 
 			this.tabPage2.Controls.Add(this.label3);
-			this.tabPage2.Controls.Add(this.textBox4);
-			this.tabPage2.Controls.Add(this.button6);
+			this.tabPage2.Controls.Add(this.txtLongImagePath);
+			this.tabPage2.Controls.Add(this.btnLongImage);
 			this.tabPage2.Location = new System.Drawing.Point(4, 22);
 			this.tabPage2.Name = "tabPage2";
 			this.tabPage2.Size = new System.Drawing.Size(536, 210);
@@ -207,22 +207,22 @@ namespace PPTZHLantenor
 			this.label3.Size = new System.Drawing.Size(76, 20);
 			this.label3.Text = "PPT文件：";
 			// 
-			// textBox4
+			// txtLongImagePath
 			// 
-			this.textBox4.Location = new System.Drawing.Point(90, 15);
-			this.textBox4.Name = "textBox4";
-			this.textBox4.ReadOnly = true;
-			this.textBox4.Size = new System.Drawing.Size(340, 21);
-			this.textBox4.TabIndex = 0;
+			this.txtLongImagePath.Location = new System.Drawing.Point(90, 15);
+			this.txtLongImagePath.Name = "txtLongImagePath";
+			this.txtLongImagePath.ReadOnly = true;
+			this.txtLongImagePath.Size = new System.Drawing.Size(340, 21);
+			this.txtLongImagePath.TabIndex = 0;
 			// 
-			// button6
+			// btnLongImage
 			// 
-			this.button6.Location = new System.Drawing.Point(90, 55);
-			this.button6.Name = "button6";
-			this.button6.Size = new System.Drawing.Size(200, 30);
-			this.button6.TabIndex = 1;
-			this.button6.Text = "选择PPT并导出长图";
-			this.button6.Click += new System.EventHandler(this.button6_Click);
+			this.btnLongImage.Location = new System.Drawing.Point(90, 55);
+			this.btnLongImage.Name = "btnLongImage";
+			this.btnLongImage.Size = new System.Drawing.Size(200, 30);
+			this.btnLongImage.TabIndex = 1;
+			this.btnLongImage.Text = "选择PPT并导出长图";
+			this.btnLongImage.Click += new System.EventHandler(this.btnLongImage_Click);
 			// 
 			// btnAbout
 			// 
@@ -269,7 +269,7 @@ namespace PPTZHLantenor
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.ClientSize = new System.Drawing.Size(560, 396);
-			this.Controls.Add(this.pictureBox1);
+			this.Controls.Add(this.picBanner);
 			this.Controls.Add(this.tabControl1);
 			this.Controls.Add(this.btnAbout);
 			this.Controls.Add(this.btnClose);
@@ -280,7 +280,7 @@ namespace PPTZHLantenor
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "PPT转换工具";
 			this.Shown += new System.EventHandler(this.MainForm_Shown);
-			((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.picBanner)).EndInit();
 			this.tabControl1.ResumeLayout(false);
 			this.tabPage1.ResumeLayout(false);
 			this.tabPage1.PerformLayout();
@@ -291,7 +291,7 @@ namespace PPTZHLantenor
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}
-		private System.Windows.Forms.PictureBox pictureBox1;
+		private System.Windows.Forms.PictureBox picBanner;
 		private System.Windows.Forms.TabControl tabControl1;
 		private System.Windows.Forms.TabPage tabPage1;
 		private System.Windows.Forms.Label label1;
@@ -301,14 +301,14 @@ namespace PPTZHLantenor
 		private System.Windows.Forms.TextBox txtOutputPath;
 		private System.Windows.Forms.Button btnOutputPath;
 		private System.Windows.Forms.CheckBox chart;
-		private System.Windows.Forms.CheckBox sharp;
+		private System.Windows.Forms.CheckBox shapes;
 		private System.Windows.Forms.Button btnConvert;
-		private System.Windows.Forms.Button button5;
+		private System.Windows.Forms.Button btnConvertPicture;
 		private System.Windows.Forms.ProgressBar progressBar1;
 		private System.Windows.Forms.TabPage tabPage2;
 		private System.Windows.Forms.Label label3;
-		private System.Windows.Forms.TextBox textBox4;
-		private System.Windows.Forms.Button button6;
+		private System.Windows.Forms.TextBox txtLongImagePath;
+		private System.Windows.Forms.Button btnLongImage;
 		private System.Windows.Forms.Button btnAbout;
 		private System.Windows.Forms.Button btnClose;
 		private System.Windows.Forms.StatusStrip statusStrip1;

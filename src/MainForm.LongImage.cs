@@ -255,10 +255,10 @@ namespace PPTZHLantenor
             switch (this.tabControl1.SelectedIndex)
             {
                 case 0:
-                    this.pictureBox1.Image = Resources.banner1;
+                    this.picBanner.Image = Resources.banner1;
                     break;
                 case 1:
-                    this.pictureBox1.Image = Resources.banner2;
+                    this.picBanner.Image = Resources.banner2;
                     break;
             }
         }
@@ -322,7 +322,7 @@ namespace PPTZHLantenor
 
         }
 
-        private void button6_Click(object sender, EventArgs e)
+        private void btnLongImage_Click(object sender, EventArgs e)
         {
             RegistryHelper rh = new RegistryHelper();
             string officeSV = "";
@@ -366,7 +366,7 @@ namespace PPTZHLantenor
 
             if (Opfile.ShowDialog() == DialogResult.OK)
             {
-                textBox4.Text = Opfile.FileName;
+                txtLongImagePath.Text = Opfile.FileName;
                 Opfile.InitialDirectory = Path.GetDirectoryName(Opfile.FileName);
 
                 // Every export run is placed under this fixed root, which is created on first use.
@@ -376,7 +376,7 @@ namespace PPTZHLantenor
                     Directory.CreateDirectory(fullpath);
                 }
                 //从Loginform窗口获取Rtext1值
-                if (textBox4.Text != null)
+                if (txtLongImagePath.Text != null)
                 {
                     LoginForm loginform = new LoginForm();
                     loginform.Show();
@@ -394,7 +394,7 @@ namespace PPTZHLantenor
                                 MessageBox.Show("没有找到PPT或者已经转换过，是否重新转换", "提示：");
                                 return;
                             }
-                            string PPtSourcePath = textBox4.Text;
+                            string PPtSourcePath = txtLongImagePath.Text;
                             // The three flags are ReadOnly, Untitled and WithWindow. The
                             // presentation opens read-only, as an untitled copy, with no window.
                             try
@@ -511,7 +511,7 @@ namespace PPTZHLantenor
                                 MessageBox.Show("没有找到PPT或者已经转换过，是否重新转换", "提示：");
                                 return;
                             }
-                            string PPtSourcePath = textBox4.Text;
+                            string PPtSourcePath = txtLongImagePath.Text;
                             try
                             {
                                 Inppp = InApp.Presentations.Open(PPtSourcePath, Microsoft.Office.Core.MsoTriState.msoTrue, Microsoft.Office.Core.MsoTriState.msoTrue, Microsoft.Office.Core.MsoTriState.msoFalse);

@@ -119,7 +119,7 @@ namespace PPTZHLantenor.Tests
             XDocument tu;
             using (MainForm form = Ui.Start())
             {
-                tu = Convert(form, "deck43.pptx", dir, "button5");
+                tu = Convert(form, "deck43.pptx", dir, "btnConvertPicture");
             }
             Assert.Equal("1415", tu.Root.Element("config").Element("productID").Value);
             Assert.Equal("标准(4:3)", tu.Root.Element("config").Element("userSubject").Value);
@@ -138,12 +138,12 @@ namespace PPTZHLantenor.Tests
         [Fact]
         public void BothConvertersLeaveOutShapesWhoseBoxIsUnchecked()
         {
-            foreach (string button in new[] { "btnConvert", "button5" })
+            foreach (string button in new[] { "btnConvert", "btnConvertPicture" })
             {
                 string dir = Ui.NewFolder();
                 using (MainForm form = Ui.Start())
                 {
-                    Ui.Get<CheckBox>(form, "sharp").Checked = false;
+                    Ui.Get<CheckBox>(form, "shapes").Checked = false;
                     XDocument tu = Convert(form, "deck169.pptx", dir, button);
                     // Slide 1 keeps its picture, the master's picture and, as a picture too, its text box; not the rectangle.
                     Assert.Equal(button == "btnConvert" ? 2 : 3, tu.Descendants("page").First().Elements("img").Count());
@@ -161,7 +161,7 @@ namespace PPTZHLantenor.Tests
             {
                 Choose(form, Ui.Data("deck169.pptx"), dir);
                 // The conversion's own DoEvents runs this tick at the first slide.
-                click.Tick += (sender, e) => { click.Stop(); Ui.Get<Button>(form, "button5").PerformClick(); };
+                click.Tick += (sender, e) => { click.Stop(); Ui.Get<Button>(form, "btnConvertPicture").PerformClick(); };
                 click.Start();
                 Assert.Equal(new[] { "导出成功！" }, Ui.Click(form, "btnConvert", Ui.Ok));
                 Assert.False(click.Enabled);
@@ -172,7 +172,7 @@ namespace PPTZHLantenor.Tests
         [Fact]
         public void BothConvertersReportADeckTheyCannotOpen()
         {
-            foreach (string button in new[] { "btnConvert", "button5" })
+            foreach (string button in new[] { "btnConvert", "btnConvertPicture" })
             {
                 string dir = Ui.NewFolder();
                 string deck = Path.Combine(dir, "broken.pptx");
@@ -190,7 +190,7 @@ namespace PPTZHLantenor.Tests
         [Fact]
         public void BothConvertersRefuseAMissingInputABlankOutputAndASecondRun()
         {
-            foreach (string button in new[] { "btnConvert", "button5" })
+            foreach (string button in new[] { "btnConvert", "btnConvertPicture" })
             {
                 string dir = Ui.NewFolder();
                 using (MainForm form = Ui.Start())

@@ -13,7 +13,7 @@ namespace PPTZHLantenor.Tests
 {
     public class LongImageTests
     {
-        /// <summary>Clicks button6 on the long-image tab from a working folder of its own, as a user started there.</summary>
+        /// <summary>Clicks btnLongImage on the long-image tab from a working folder of its own, as a user started there.</summary>
         static List<string> LongImage(MainForm form, string dir, params Action<Form>[] answers)
         {
             string working = Environment.CurrentDirectory;
@@ -21,7 +21,7 @@ namespace PPTZHLantenor.Tests
             try
             {
                 Ui.Get<TabControl>(form, "tabControl1").SelectedIndex = 1;
-                return Ui.Click(form, "button6", answers);
+                return Ui.Click(form, "btnLongImage", answers);
             }
             finally
             {
@@ -69,7 +69,7 @@ namespace PPTZHLantenor.Tests
             {
                 List<string> texts = LongImage(form, dir, Ui.File(Ui.Data("deck169.pptx")), Ui.SignIn("user", "secret"), Ui.File(Path.Combine(dir, "long.jpg")), Ui.Ok);
                 Assert.Equal("导出成功", texts.Last());
-                Assert.Equal(Ui.Data("deck169.pptx"), Ui.Get<TextBox>(form, "textBox4").Text);
+                Assert.Equal(Ui.Data("deck169.pptx"), Ui.Get<TextBox>(form, "txtLongImagePath").Text);
             }
             string slides = Directory.GetDirectories(Path.Combine(dir, "C:\\temp1"), "Lantenor*").Single(d => !d.EndsWith("_mark"));
             Assert.Equal(new[] { "000.jpg", "001.jpg" }, Directory.GetFiles(slides).Select(Path.GetFileName).OrderBy(n => n));

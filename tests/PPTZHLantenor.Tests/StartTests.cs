@@ -12,7 +12,7 @@ namespace PPTZHLantenor.Tests
     {
         static Color Banner(MainForm form)
         {
-            return ((Bitmap)Ui.Get<PictureBox>(form, "pictureBox1").Image).GetPixel(5, 5);
+            return ((Bitmap)Ui.Get<PictureBox>(form, "picBanner").Image).GetPixel(5, 5);
         }
 
         [Fact]

@@ -55,17 +55,17 @@ namespace PPTZHLantenor
         private string New_Upload_Request(string address, string fileNamePath, ToolStripProgressBar progressBar)
         {
             string strBackMsg = "";
-            //1.获取要POST的文件名
+            //获取要POST的文件名
             FileStream fileStream = new FileStream(fileNamePath, FileMode.Open, FileAccess.Read);
             BinaryReader r = new BinaryReader(fileStream);
-            //2.生成标准数据头及尾部标准加密字符串
+            //生成标准数据头及尾部标准加密字符串
             string formdataBoundary = "----" + DateTime.Now.Ticks.ToString("x");
             byte[] boundaryBytes = System.Text.Encoding.ASCII.GetBytes("\r\n--" + formdataBoundary + "--\r\n");
             StringBuilder sbHeader = new StringBuilder();
             sbHeader.Append("--" + formdataBoundary + "\r\nContent-Disposition: form-data; name=\"file\"; filename=\"" + Path.GetFileName(fileNamePath) + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
             string postHeader = sbHeader.ToString();
             byte[] postHeaderBytes = Encoding.UTF8.GetBytes(postHeader);
-            //2.1.公共的请求头，包含Post地址，容量大小等。
+            //公共的请求头，包含Post地址，容量大小等。
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(address));
             request.Method = "POST";
             request.AllowWriteStreamBuffering = false;
@@ -76,12 +76,11 @@ namespace PPTZHLantenor
             // GetRequestStream and must equal the bytes actually written: header, then file, then
             // trailer.
             long length = fileStream.Length + postHeaderBytes.Length + boundaryBytes.Length;// 请求头部信息   
-            long fileLength = fileStream.Length;
             request.ContentLength = length;
             try
             {
 
-                //2.3.传值开始
+                //传值开始
                 progressBar.Maximum = Int32.MaxValue;
                 progressBar.Minimum = 0;
                 progressBar.Value = 0;
@@ -89,13 +88,12 @@ namespace PPTZHLantenor
                 int bufferLength = 4096;
                 byte[] buffer = new byte[bufferLength];
                 long offset = 0; //总共上传字节数
-                DateTime startTime = DateTime.Now;
                 // The first chunk is read before the request stream is opened. The loop writes it
                 // and then reads the next one.
                 int size = r.Read(buffer, 0, bufferLength);
 
                 Stream postStream = request.GetRequestStream();
-                //发送请求头数据3
+                //发送请求头数据
                 postStream.Write(postHeaderBytes, 0, postHeaderBytes.Length);
                 while (size > 0)
                 {
@@ -105,16 +103,13 @@ namespace PPTZHLantenor
                     // body it is 2147, so the bar ends just short of Int32.MaxValue.
                     progressBar.Value = (int)(offset * (Int32.MaxValue / length)); // 设置进度条
 
-
-                    TimeSpan span = DateTime.Now - startTime;
-                    double speed = offset / 1024 / span.TotalSeconds;
                     // DoEvents lets the form repaint the progress bar between chunks while the
                     // upload runs on the UI thread.
                     System.Windows.Forms.Application.DoEvents();//不休眠会发生特殊问题
                     size = r.Read(buffer, 0, bufferLength);
                 }
 
-                //发送尾部信息7
+                //发送尾部信息
                 postStream.Write(boundaryBytes, 0, boundaryBytes.Length);
                 postStream.Close();
                 WebResponse response = request.GetResponse();
@@ -159,23 +154,23 @@ namespace PPTZHLantenor
         {
             string str = "";
             //检测Office版本2003，2007，2010，2013
-            RegistryKey micrsoftKey = Microsoft.Win32.Registry.LocalMachine;
+            RegistryKey localMachine = Microsoft.Win32.Registry.LocalMachine;
 
-            RegistryKey officeKey2013 = micrsoftKey.OpenSubKey(@"SOFTWARE\Microsoft\Office\15.0\PowerPoint\InstallRoot\");
-            RegistryKey officeKey2010 = micrsoftKey.OpenSubKey(@"SOFTWARE\Microsoft\Office\14.0\PowerPoint\InstallRoot\");
-            RegistryKey officeKey2003is = micrsoftKey.OpenSubKey(@"SOFTWARE\Microsoft\Office\11.0\PowerPoint\InstallRoot\");
-            RegistryKey officeKey2007 = micrsoftKey.OpenSubKey(@"SOFTWARE\Microsoft\Office\12.0\PowerPoint\InstallRoot\");
-            RegistryKey officeKey2003 = micrsoftKey.OpenSubKey(@"SOFTWARE\Microsoft\Office\8.0\PowerPoint\InstallRoot\");
-            RegistryKey officeKey2000 = micrsoftKey.OpenSubKey(@"SOFTWARE\Microsoft\Office\9.0\PowerPoint\InstallRoot\");
-            var officeKeyxp = micrsoftKey.OpenSubKey(@"SOFTWARE\Microsoft\Office\10.0\PowerPoint\InstallRoot\");
+            RegistryKey officeKey2013 = localMachine.OpenSubKey(@"SOFTWARE\Microsoft\Office\15.0\PowerPoint\InstallRoot\");
+            RegistryKey officeKey2010 = localMachine.OpenSubKey(@"SOFTWARE\Microsoft\Office\14.0\PowerPoint\InstallRoot\");
+            RegistryKey officeKey2003 = localMachine.OpenSubKey(@"SOFTWARE\Microsoft\Office\11.0\PowerPoint\InstallRoot\");
+            RegistryKey officeKey2007 = localMachine.OpenSubKey(@"SOFTWARE\Microsoft\Office\12.0\PowerPoint\InstallRoot\");
+            RegistryKey officeKey97 = localMachine.OpenSubKey(@"SOFTWARE\Microsoft\Office\8.0\PowerPoint\InstallRoot\");
+            RegistryKey officeKey2000 = localMachine.OpenSubKey(@"SOFTWARE\Microsoft\Office\9.0\PowerPoint\InstallRoot\");
+            var officeKeyxp = localMachine.OpenSubKey(@"SOFTWARE\Microsoft\Office\10.0\PowerPoint\InstallRoot\");
             //判断版本是否安装
             //97
-            if (officeKey2003 != null)
+            if (officeKey97 != null)
             {
-                string nOfficeKeyBei1 = (officeKey2003.GetValue("Path").ToString());
+                string installPath = officeKey97.GetValue("Path").ToString();
                 // The registry Path is joined directly to "POWERPNT.exe", so it has to end with a
                 // path separator for the file to be found.
-                if (File.Exists(nOfficeKeyBei1 + "POWERPNT.exe"))
+                if (File.Exists(installPath + "POWERPNT.exe"))
                 {
                     str = "97";
 
@@ -184,17 +179,17 @@ namespace PPTZHLantenor
             //2000
             if (officeKey2000 != null)
             {
-                string nOfficeKeyBei1 = (officeKey2000.GetValue("Path").ToString());
-                if (File.Exists(nOfficeKeyBei1 + "POWERPNT.exe"))
+                string installPath = officeKey2000.GetValue("Path").ToString();
+                if (File.Exists(installPath + "POWERPNT.exe"))
                 {
                     str = "2000";
                 } 
             }
             // 2003
-            if (officeKey2003is != null)
+            if (officeKey2003 != null)
             {
-                string nOfficeKeyBei1 = (officeKey2003is.GetValue("Path").ToString());
-                if (File.Exists(nOfficeKeyBei1 + "POWERPNT.exe"))
+                string installPath = officeKey2003.GetValue("Path").ToString();
+                if (File.Exists(installPath + "POWERPNT.exe"))
                 {
                     str = "2003";
                 }
@@ -203,8 +198,8 @@ namespace PPTZHLantenor
             //xp
             if (officeKeyxp != null)
             {
-                string nOfficeKeyBei1 = (officeKeyxp.GetValue("Path").ToString());
-                if (File.Exists(nOfficeKeyBei1 + "POWERPNT.exe"))
+                string installPath = officeKeyxp.GetValue("Path").ToString();
+                if (File.Exists(installPath + "POWERPNT.exe"))
                 {
                     str = "xp";
                 }
@@ -213,8 +208,8 @@ namespace PPTZHLantenor
             //2007
             if (officeKey2007 != null)
             {
-                string nOfficeKeyBei1 = (officeKey2007.GetValue("Path").ToString());
-                if (File.Exists(nOfficeKeyBei1 + "POWERPNT.exe"))
+                string installPath = officeKey2007.GetValue("Path").ToString();
+                if (File.Exists(installPath + "POWERPNT.exe"))
                 {
                     str = "2007";
                 }
@@ -224,8 +219,8 @@ namespace PPTZHLantenor
             //2010
             if (officeKey2010 != null)
             {
-                string nOfficeKeyBei1 = (officeKey2010.GetValue("Path").ToString());
-                if (File.Exists(nOfficeKeyBei1 + "POWERPNT.exe"))
+                string installPath = officeKey2010.GetValue("Path").ToString();
+                if (File.Exists(installPath + "POWERPNT.exe"))
                 {
                     str = "2010";
                 }
@@ -234,8 +229,8 @@ namespace PPTZHLantenor
             //2013
             if (officeKey2013 != null)
             {
-                string nOfficeKeyBei1 = (officeKey2013.GetValue("Path").ToString());
-                if (File.Exists(nOfficeKeyBei1 + "POWERPNT.exe"))
+                string installPath = officeKey2013.GetValue("Path").ToString();
+                if (File.Exists(installPath + "POWERPNT.exe"))
                 {
                     str = "2013";
                 }
@@ -268,7 +263,6 @@ namespace PPTZHLantenor
 
         private void CombineImages(FileInfo[] files, string toPath, ImageMergeOrientation mergeType = ImageMergeOrientation.Vertical)
         {
-            string outSavePath = toPath;
             // Each file is opened once to measure it, and closed again before drawing.
             var images = (from f in files select Image.FromFile(f.FullName)).ToList();
             // Vertical merge: width is the widest image and height is the sum of heights. Three
@@ -317,7 +311,7 @@ namespace PPTZHLantenor
             }
             graphic.Dispose();
             // Always saved as JPEG, whatever extension toPath has.
-            bitmap.Save(outSavePath, System.Drawing.Imaging.ImageFormat.Jpeg);
+            bitmap.Save(toPath, System.Drawing.Imaging.ImageFormat.Jpeg);
             bitmap.Dispose();
 
         }
@@ -360,7 +354,6 @@ namespace PPTZHLantenor
             OpenFileDialog Opfile = new OpenFileDialog();
             Opfile.RestoreDirectory = true;
             Opfile.CheckFileExists = true;
-            bool isBad = Directory.Exists(Opfile.FileName);
 
             Opfile.Filter = "PowerPoint Presentation (*.pptx,*.ppt)|*.pptx;*.ppt";
 
@@ -415,14 +408,10 @@ namespace PPTZHLantenor
                             // pt slide exports at 960 x 720 px.
                             float width = Convert.ToSingle(Inppp.PageSetup.SlideWidth) / 72 * 96;
                             float height = Convert.ToSingle(Inppp.PageSetup.SlideHeight) / 72 * 96;
-                            float ratio = width / height;
                             int m = 0;
-                            int postionLastDot = PPtSourcePath.LastIndexOf(".");
                             Random ran = new Random();
                             int RandKey = ran.Next();
-                            Guid jiqima = Guid.NewGuid();
-                            DateTime now = new DateTime();
-                            now = DateTime.Now;
+                            DateTime now = DateTime.Now;
                             // Month and day are not zero-padded, so month 1 day 12 and month 11
                             // day 2 give the same suffix. The random key is what keeps the folder
                             // names of separate runs apart.
@@ -475,10 +464,10 @@ namespace PPTZHLantenor
                                     using (FileStream fs = new FileStream(@OrSourcePath,
                                                              System.IO.FileMode.Open, System.IO.FileAccess.Read))
                                     {
-                                        Image imgaefile = Image.FromStream(fs);
-                                        OutFileWidth = imgaefile.Width;     // 原始图片的宽
-                                        OutFileHeight = imgaefile.Height;
-                                        imgaefile.Dispose();
+                                        Image image = Image.FromStream(fs);
+                                        OutFileWidth = image.Width;     // 原始图片的宽
+                                        OutFileHeight = image.Height;
+                                        image.Dispose();
                                     }
                                     // The "{0,3:000}" format pads to three digits, so the name
                                     // order stays correct only for up to 1000 slides.
@@ -493,7 +482,7 @@ namespace PPTZHLantenor
                                 dlg.RestoreDirectory = true;
                                 if (dlg.ShowDialog() == DialogResult.OK)
                                 {
-                                    string Result = dlg.FileName.ToString();
+                                    string Result = dlg.FileName;
                                     FileInfo[] images3 = new DirectoryInfo(@path).GetFiles("*.jpg", SearchOption.TopDirectoryOnly);
                                     SortAsFileCreationTime(ref images3);
                                     CombineImages(images3, Result);
@@ -527,17 +516,11 @@ namespace PPTZHLantenor
                             float width = Convert.ToSingle(Inppp.PageSetup.SlideWidth) / 72 * 96;
                             float height = Convert.ToSingle(Inppp.PageSetup.SlideHeight) / 72 * 96;
 
-                            float ratio = width / height;
-
                             int m = 0;
-
-                            int postionLastDot = PPtSourcePath.LastIndexOf(".");
 
                             Random ran = new Random();
                             int RandKey = ran.Next();
-                            Guid jiqima = Guid.NewGuid();
-                            DateTime now = new DateTime();
-                            now = DateTime.Now;
+                            DateTime now = DateTime.Now;
                             string riqi = now.Year.ToString() + now.Month + now.Day;
                             path = @fullpath + Path.DirectorySeparatorChar + "Lantenor" + RandKey + "_" + riqi;
                             string path1 = path + Path.DirectorySeparatorChar;
@@ -590,10 +573,10 @@ namespace PPTZHLantenor
                                     using (FileStream fs = new FileStream(@OrSourcePath,
                                                              System.IO.FileMode.Open, System.IO.FileAccess.Read))
                                     {
-                                        Image imgaefile = Image.FromStream(fs);
-                                        OutFileWidth = imgaefile.Width;     // 原始图片的宽
-                                        OutFileHeight = imgaefile.Height;
-                                        imgaefile.Dispose();
+                                        Image image = Image.FromStream(fs);
+                                        OutFileWidth = image.Width;     // 原始图片的宽
+                                        OutFileHeight = image.Height;
+                                        image.Dispose();
                                     }
                                     File.Move(path1 + images[i].Name, path1 + string.Format("{0,3:000}", num1) + ".jpg"); // 移动文件名重命名
                                     num1++;
@@ -650,7 +633,7 @@ namespace PPTZHLantenor
                                 dlg.RestoreDirectory = true;
                                 if (dlg.ShowDialog() == DialogResult.OK)
                                 {
-                                    string Result = dlg.FileName.ToString();
+                                    string Result = dlg.FileName;
                                     // The free and registered tiers stitch the watermarked copies,
                                     // not the plain exports.
                                     FileInfo[] images3 = new DirectoryInfo(@path2).GetFiles("*.jpg", SearchOption.TopDirectoryOnly);
@@ -714,7 +697,7 @@ namespace PPTZHLantenor
             System.Drawing.SizeF crSize = new System.Drawing.SizeF();
             // Font sizes are tried from largest to smallest, and the first one narrower than the
             // image is kept. If none fits, the loop ends with size 4.
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < sizes.Length; i++)
             {
                 crFont = new System.Drawing.Font("arial", sizes[i], System.Drawing.FontStyle.Bold);
                 crSize = rGraph.MeasureString(rMarkText, crFont);//测量出字符串的大小

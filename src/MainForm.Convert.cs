@@ -33,16 +33,12 @@ namespace PPTZHLantenor
                 MessageBox.Show("请选择文件");
                 return;
             }
-            string assDir = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
-            string assFile = Path.Combine(assDir, "LantenorZH_temp.tu");
             // An output path made only of spaces counts as missing.
             if (output == null || string.IsNullOrEmpty(output.Trim()))
             {
                 MessageBox.Show("请选择输出目录");
                 return;
             }
-            string outputDir = Path.GetDirectoryName(output);
-            bool isDir = Directory.Exists(outputDir);
             // Images go under outPath, created here when missing; the XML file itself is written
             // to output.
             if (!Directory.Exists(outPath))
@@ -69,18 +65,18 @@ namespace PPTZHLantenor
                     // pixels at 96 DPI. A 960 x 540 pt slide becomes 1280 x 720, and a 720 x 540
                     // pt slide becomes 960 x 720. Every position and size below uses the same
                     // conversion.
-                    float sw1 = Convert.ToSingle(ppp.PageSetup.SlideWidth) / (float)72.0000 * (float)96.0000;  //获取第一页宽度
-                    float sh = Convert.ToSingle(ppp.PageSetup.SlideHeight) / (float)72.0000 * (float)96.0000; //获取第一页高度
-                    float bili = sw1 / sh;
+                    float slideWidth = ppp.PageSetup.SlideWidth / 72f * 96f;  //获取第一页宽度
+                    float slideHeight = ppp.PageSetup.SlideHeight / 72f * 96f; //获取第一页高度
+                    float ratio = slideWidth / slideHeight;
                     string userSubject = "";
                     string youtFname = "";
-                    float a = (float)1.7777777777777778;
+                    float widescreen = 1.7777777777777778f;
                     int productId = 0;
                     // This is an exact float comparison. The deck counts as widescreen (config
                     // productID 1414) only when the width/height ratio equals the float nearest
                     // 16/9. Any other ratio, such as 4:3 or 16:10, gets the standard values and
                     // 1415.
-                    if (bili ==a)
+                    if (ratio == widescreen)
                     {   userSubject = "宽屏(16:9)";
                         youtFname = "宽屏(169).tu";
                         productId = 1414;
@@ -137,14 +133,13 @@ namespace PPTZHLantenor
                          
                          int bgcolor2= slide.Background.Fill.ForeColor.RGB;
                         // Office stores RGB with red in the low byte, green in the middle byte and
-                        // blue in the high byte. So the variable named red holds blue and the one
-                        // named green holds red, and the string puts them back in R, G, B order.
-                        // Example: RGB 255,128,0 is 255 + 128*256 = 33023, which gives red=0,
-                        // blue=128, green=255 and "#ff8000".
-                        int red = bgcolor2 / (256 * 256);
-                        int blue = (bgcolor2 - red * 256 * 256) / 256;
-                        int green = bgcolor2 - red * 256 * 256 - blue * 256;
-                        string background_color = "#" + Convert.ToString(green, 16).PadLeft(2, '0') + Convert.ToString(blue, 16).PadLeft(2, '0') + Convert.ToString(red, 16).PadLeft(2, '0');
+                        // blue in the high byte, and the string puts them back in R, G, B order.
+                        // Example: RGB 255,128,0 is 255 + 128*256 = 33023, which gives blue=0,
+                        // green=128, red=255 and "#ff8000".
+                        int blue = bgcolor2 / (256 * 256);
+                        int green = (bgcolor2 - blue * 256 * 256) / 256;
+                        int red = bgcolor2 - blue * 256 * 256 - green * 256;
+                        string background_color = "#" + Convert.ToString(red, 16).PadLeft(2, '0') + Convert.ToString(green, 16).PadLeft(2, '0') + Convert.ToString(blue, 16).PadLeft(2, '0');
                         
 
                         // Each slide gets a pages/page pair with id slidescount. Both are closed
@@ -154,7 +149,7 @@ namespace PPTZHLantenor
                         // pixel sizes worked out above.
                         xmlContent += "      <page id=\"" + slidescount + "\" num=\"" + ppp.Slides.Count +
                             "\" bleedlineTP=\"8.503937007874017\" bleedlineBP=\"8.503937007874017\" bleedlineLP=\"8.503937007874017\" bleedlineRP=\"8.503937007874017\" name=\"GGGG\" isLockpaging=\"false\" width=\""
-                            + sw1 + "\" height=\"" + sh + "\" isFolio=\"false\" layout=\"8634\" autoCreat=\"0\" isMakePdf=\"true\" pagePostion=\"left\" background_color=\""
+                            + slideWidth + "\" height=\"" + slideHeight + "\" isFolio=\"false\" layout=\"8634\" autoCreat=\"0\" isMakePdf=\"true\" pagePostion=\"left\" background_color=\""
                             + background_color + "\" background_type=\"colorblock\" backImgLocalApp=\"false\" backImgFillType=\"repeat\" backImgOriginW=\"0\" backImgOriginH=\"0\" backImgID=\"0\" zheLineCount=\"0\" headerStyleID=\"2\" headerRightStyleID=\"2\" footerStyleID=\"4\" footerRightStyleID=\"4\" centerRightStyleID=\"7\" centerStyleID=\"7\" bgType=\"null\" pageEnable=\"true\" pageEnableTip=\"本页无须编辑\" autoAddShapeCode=\"false\" shapePointBy=\"LB\" pageShow=\"true\" pageInfo=\"\" maskUrl=\"\" topImgUrl=\"\" pic_style=\"0\" turnPageEffect=\"V2\" curMaskPageType=\"0\" curIsGroup=\"false\" bgMusicUrl=\"\" background_alpha=\"1\" background_blur=\"0\" curIsMaskPage=\"false\">\r\n";
                         xmlContent += "        <scene>\r\n";
                         xmlContent += "          <applinglineType direnction=\"v\" pagesType=\"paging\" showPart=\"none\" applingImgdir=\"\" forPageCount=\"1\"/>\r\n";
@@ -173,10 +168,7 @@ namespace PPTZHLantenor
                             // becomes cur_pic_data_id on the img element, and it is the id of the
                             // matching pic entry in books. All three must use the same value.
                             int ranoutput = ran.Next();
-                            System.Guid gui = System.Guid.NewGuid();
-                            string gui2 = gui.ToString();
-                            DateTime crtime = new DateTime();
-                            crtime = DateTime.Now;
+                            DateTime crtime = DateTime.Now;
                             // Year, month and day are joined without zero padding, so the string
                             // is 6 to 8 digits long. It appears in the file name and in every time
                             // field of the pic entry.
@@ -232,21 +224,20 @@ namespace PPTZHLantenor
                                 // 如果Shape存在文字，且不属于自选图形
                                 string tText = sh2.TextFrame.TextRange.Text;
                                 // Fallback font used when the range reports no font name.
-                                string fontfamily222 = "微软雅黑";
+                                string fontFamily = "微软雅黑";
                                 if (sh2.TextFrame.TextRange.Font.Name != null)
                                 {
-                                    fontfamily222 = sh2.TextFrame.TextRange.Font.Name;
+                                    fontFamily = sh2.TextFrame.TextRange.Font.Name;
                                 }
                                 int textlen = sh2.TextFrame.TextRange.Length;
                                 string spans = "";
                                 int bgcolor = sh2.Fill.ForeColor.RGB;
-                                // This uses the same byte order as the slide background. r gets
-                                // the high (blue) byte and b the low (red) byte, and the string is
-                                // written b, gr, r, which is #RRGGBB.
-                                int r = bgcolor / (256 * 256);
-                                int gr = (bgcolor - r * 256 * 256) / 256;
-                                int b = bgcolor - r * 256 * 256 - gr * 256;
-                                string bgcol = "#" + Convert.ToString(b, 16).PadLeft(2, '0') + Convert.ToString(gr, 16).PadLeft(2, '0') + Convert.ToString(r, 16).PadLeft(2, '0');
+                                // This uses the same byte order as the slide background, and the
+                                // string is #RRGGBB.
+                                int bgBlue = bgcolor / (256 * 256);
+                                int bgGreen = (bgcolor - bgBlue * 256 * 256) / 256;
+                                int bgRed = bgcolor - bgBlue * 256 * 256 - bgGreen * 256;
+                                string bgcol = "#" + Convert.ToString(bgRed, 16).PadLeft(2, '0') + Convert.ToString(bgGreen, 16).PadLeft(2, '0') + Convert.ToString(bgBlue, 16).PadLeft(2, '0');
                                 // Pure white and pure black fills are both written as bgColor "-1"
                                 // rather than as a colour. Lowercase comparison works because
                                 // Convert.ToString with base 16 emits lowercase hex.
@@ -256,9 +247,9 @@ namespace PPTZHLantenor
                                 }
                                 // Calibri and Calibri Light are replaced by 宋体; every other font
                                 // name passes through unchanged.
-                                if (fontfamily222 == "Calibri Light" | fontfamily222 == "Calibri")
+                                if (fontFamily == "Calibri Light" | fontFamily == "Calibri")
                                 {
-                                    fontfamily222 = "宋体";
+                                    fontFamily = "宋体";
                                     
                                 }
                                 // Box-level font size in pixels: 18 pt becomes 24 px.
@@ -290,13 +281,12 @@ namespace PPTZHLantenor
                                     string txtchar = sh2.TextFrame.TextRange.Characters(i, 1).Text;
 
                                     int fontcor = sh2.TextFrame.TextRange.Characters(i, 1).Font.Color.RGB;
-                                    // The per-character colour uses the same byte order. fontr is
-                                    // the high byte and fontb the low one, so fontcolor comes out
-                                    // as #RRGGBB; a value of 255 (pure red) gives "#ff0000".
-                                    int fontr = fontcor / (256 * 256);
-                                    int fontgr = (fontcor - fontr * 256 * 256) / 256;
-                                    int fontb = fontcor - fontr * 256 * 256 - fontgr * 256;
-                                    string fontcolor = "#" + Convert.ToString(fontb, 16).PadLeft(2, '0') + Convert.ToString(fontgr, 16).PadLeft(2, '0') + Convert.ToString(fontr, 16).PadLeft(2, '0');
+                                    // The per-character colour uses the same byte order, so fontcolor
+                                    // comes out as #RRGGBB; a value of 255 (pure red) gives "#ff0000".
+                                    int fontBlue = fontcor / (256 * 256);
+                                    int fontGreen = (fontcor - fontBlue * 256 * 256) / 256;
+                                    int fontRed = fontcor - fontBlue * 256 * 256 - fontGreen * 256;
+                                    string fontcolor = "#" + Convert.ToString(fontRed, 16).PadLeft(2, '0') + Convert.ToString(fontGreen, 16).PadLeft(2, '0') + Convert.ToString(fontBlue, 16).PadLeft(2, '0');
                                     if (sh2.TextFrame.TextRange.Characters(i, 1).Font.Bold == Microsoft.Office.Core.MsoTriState.msoTrue)
                                     { bold = "bold"; }
                                     if (sh2.TextFrame.TextRange.Characters(i, 1).Font.Italic == Microsoft.Office.Core.MsoTriState.msoTrue)
@@ -312,7 +302,7 @@ namespace PPTZHLantenor
                                     // Changing either end of this fragment breaks that chain.
                                     // The character is escaped twice, for the TextFlow markup and
                                     // then for this document, so "&" or "<" reads back as itself.
-                                    spans += "span color=\"" + fontcolor + "\"   fontSize=\"" + szf1 + "\" fontFamily=\"" + fontfamily222 + "\" fontStyle=\"" + italic + "\" fontWeight=\"" + bold + "\"  textDecoration=\"" + underline + "\" &gt;" + System.Security.SecurityElement.Escape(System.Security.SecurityElement.Escape(txtchar)) + "&lt;/span&gt;&lt;";
+                                    spans += "span color=\"" + fontcolor + "\"   fontSize=\"" + szf1 + "\" fontFamily=\"" + fontFamily + "\" fontStyle=\"" + italic + "\" fontWeight=\"" + bold + "\"  textDecoration=\"" + underline + "\" &gt;" + System.Security.SecurityElement.Escape(System.Security.SecurityElement.Escape(txtchar)) + "&lt;/span&gt;&lt;";
                                 }
 
                                 float x = sh2.Left / (float)72.0000 * (float)96.0000;  // 贴图左边界
@@ -322,7 +312,7 @@ namespace PPTZHLantenor
                                 xmlContent +=
                                         "      <textFlow id=\"1449118240295\" x=\"" + x + "\" y=\"" + y + "\" rotation=\"0\" Width=\"" + scalewd + "\" Height=\"" + scalehg +
                                         "\" index=\"1\" type=\"content\" isShow=\"1\" islock=\"0\" pageShowType=\"pageNum\" spingMaxFz=\"12\" autoTextAlign=\"left\" autoFontSize=\"" + szf +
-                                        "\" autoColor=\"0x000000\" autoFontFamily=\"" + fontfamily222 + "\" headerOrFooterPostion=\"0\" shadows=\"false\" canResize=\"true\" canReoption=\"true\" shadowsColor=\"#000000\" shadowsAlapa=\"0.5\" shadowsDistance=\"4\" shadowsAngle=\"45\" txtGroupID=\"\" mothersetPostion=\"none\" bgAlpha=\"1\" groupID=\"\" bgColor=\"" + bgcol + "\" blockPro=\"" + blockPro +
+                                        "\" autoColor=\"0x000000\" autoFontFamily=\"" + fontFamily + "\" headerOrFooterPostion=\"0\" shadows=\"false\" canResize=\"true\" canReoption=\"true\" shadowsColor=\"#000000\" shadowsAlapa=\"0.5\" shadowsDistance=\"4\" shadowsAngle=\"45\" txtGroupID=\"\" mothersetPostion=\"none\" bgAlpha=\"1\" groupID=\"\" bgColor=\"" + bgcol + "\" blockPro=\"" + blockPro +
                                         "\" borType=\"rect\" borGraphicsCorner=\"15\" verTextAligh=\"\" addtextVer=\"2\" borColor=\"-1\" borAlpha=\"1\" borWeigt=\"3\" linkType=\"none\" linkUrl=\"\" showContentID=\"\" isVisible=\"true\" isVectorText=\"0\" itemCusName=\"\">\r\n";
 
                                 // textInput holds a TextFlow document wrapped in a CDATA section,
@@ -332,7 +322,7 @@ namespace PPTZHLantenor
                                 // blockProgression, fontFamily and fontSize repeat the box-level
                                 // values used on the textFlow element.
                                 xmlContent +=
-                                        "        <textInput>&lt;![CDATA[&lt;TextFlow blockProgression=\"" + blockPro + "\" color=\"#000000\" fontFamily=\"" + fontfamily222 + "\" fontSize=\"" + szf + "\" justificationRule=\"eastAsian\" lineHeight=\"150%\" paddingBottom=\"0\" paddingLeft=\"2.415\" paddingRight=\"2.415\" textAlign=\"left\" whiteSpaceCollapse=\"preserve\" version=\"2.0.0\" xmlns=\"http://ns.adobe.com/textLayout/2008\"&gt;&lt;p textAlign=\"left\"&gt;&lt;" + spans + "/p&gt;&lt;/TextFlow&gt;]]&gt;</textInput>";
+                                        "        <textInput>&lt;![CDATA[&lt;TextFlow blockProgression=\"" + blockPro + "\" color=\"#000000\" fontFamily=\"" + fontFamily + "\" fontSize=\"" + szf + "\" justificationRule=\"eastAsian\" lineHeight=\"150%\" paddingBottom=\"0\" paddingLeft=\"2.415\" paddingRight=\"2.415\" textAlign=\"left\" whiteSpaceCollapse=\"preserve\" version=\"2.0.0\" xmlns=\"http://ns.adobe.com/textLayout/2008\"&gt;&lt;p textAlign=\"left\"&gt;&lt;" + spans + "/p&gt;&lt;/TextFlow&gt;]]&gt;</textInput>";
                                 xmlContent += "      </textFlow>\r\n";
                             }
                             else if (sh2.Type == Microsoft.Office.Core.MsoShapeType.msoPicture)
@@ -800,10 +790,7 @@ namespace PPTZHLantenor
                         {
                             Random ran = new Random(Guid.NewGuid().GetHashCode());
                             int ranoutput = ran.Next();
-                            System.Guid gui = System.Guid.NewGuid();
-                            string gui2 = gui.ToString();
-                            DateTime crtime = new DateTime();
-                            crtime = DateTime.Now;
+                            DateTime crtime = DateTime.Now;
                             string crtime2 = crtime.Year.ToString() + crtime.Month.ToString() + crtime.Day.ToString();
                             string imgname = "Lantenor" + ranoutput + "_" + crtime2;
                             float widthtd = sh2.Width / (float)72.0000 * (float)96.0000;

@@ -37,8 +37,6 @@ namespace PPTZHLantenor
                 MessageBox.Show("请选择文件");
                 return;
             }
-            string appPaths = System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
-            string tempPath = Path.Combine(appPaths, "LantenorZH_temp.tu");
 
 
             // A path made only of spaces counts as empty because it is trimmed first.
@@ -47,9 +45,7 @@ namespace PPTZHLantenor
                 MessageBox.Show("请选择输出目录");
                 return;
             }
-            string tempFileName = System.IO.Path.GetDirectoryName(outputPath);
 
-            bool existsTempPath = System.IO.Directory.Exists(tempFileName);
             // Images are written under outPath, not under the folder of outputPath.
             // CreateDirectory also creates any missing parent folders.
             if (!Directory.Exists(outPath))
@@ -75,32 +71,32 @@ namespace PPTZHLantenor
                     Inppp = InApp.Presentations.Open(inputPath,
                     MsoTriState.msoTrue, MsoTriState.msoTrue, MsoTriState.msoFalse);
                     //获取文档的类型 分为宽屏或者标准
-                    float f = Convert.ToSingle(Inppp.PageSetup.SlideWidth) / 72.0f * 96.0f;
+                    float slideWidth = Inppp.PageSetup.SlideWidth / 72.0f * 96.0f;
                     // Slide size is in points; multiplying by 96/72 gives pixels at 96 per inch.
                     // Example: a 720 by 540 point slide becomes 960 by 720, and a 960 by 540 slide
                     // becomes 1280 by 720.
-                    float ffh = Convert.ToSingle(Inppp.PageSetup.SlideHeight) / 72.0f * 96.0f;
-                    // ff is width over height. The 96/72 factor cancels, so ff equals the ratio in
+                    float slideHeight = Inppp.PageSetup.SlideHeight / 72.0f * 96.0f;
+                    // ratio is width over height. The 96/72 factor cancels, so it equals the ratio in
                     // points. Example: 960/720 gives about 1.3333 and 1280/720 about 1.7778.
-                    float ff = f / ffh;
-                    string liei = "";
-                    string liei2 = "";
-                    float a = 1.777777778f;
+                    float ratio = slideWidth / slideHeight;
+                    string userSubject = "";
+                    string youtFname = "";
+                    float widescreen = 1.777777778f;
                     int productCode = 0;
                     // This is an exact float comparison. Only a size whose ratio gives the very
-                    // same float as a counts as 16:9, for example 1280/720. Every other ratio,
+                    // same float as widescreen counts as 16:9, for example 1280/720. Every other ratio,
                     // including 16:10 and custom sizes, takes the 4:3 labels, the 4:3 file name
                     // and productCode 1415.
-                    if (ff == a)
+                    if (ratio == widescreen)
                     {
-                        liei = "宽屏(16:9)";
-                        liei2 = "宽屏(169).tu";
+                        userSubject = "宽屏(16:9)";
+                        youtFname = "宽屏(169).tu";
                         productCode = 1414;
                     }
                     else
                     {
-                        liei = "标准(4:3)";
-                        liei2 = "标准(43).tu";
+                        userSubject = "标准(4:3)";
+                        youtFname = "标准(43).tu";
                         productCode = 1415;
                     }
 
@@ -108,8 +104,8 @@ namespace PPTZHLantenor
                     string bodyXML = "";
                     string DataXML = "";
 
-                    // The document is built by plain concatenation with no escaping. liei and
-                    // liei2 are fixed strings, but file names go into attributes raw. The output
+                    // The document is built by plain concatenation with no escaping. userSubject and
+                    // youtFname are fixed strings, but file names go into attributes raw. The output
                     // stays well-formed only while the output file name holds no &, < or double
                     // quote.
                     bodyXML += "<UniPhoto>\r\n";
@@ -124,7 +120,7 @@ namespace PPTZHLantenor
                     bodyXML += "    <moduleType>7</moduleType>\r\n";
                     bodyXML += "    <sysStyleId>112142</sysStyleId>\r\n";
                     bodyXML += "    <byAiCreate>no</byAiCreate>\r\n";
-                    bodyXML += "    <userSubject>" + liei + "</userSubject>\r\n";
+                    bodyXML += "    <userSubject>" + userSubject + "</userSubject>\r\n";
                     bodyXML += "    <editInOffline>no</editInOffline>\r\n";
                     bodyXML += "    <themeName>" + "空白模板" + "</themeName>\r\n";
                     bodyXML += "    <themeID>2900</themeID>\r\n";
@@ -134,10 +130,10 @@ namespace PPTZHLantenor
                     bodyXML += "    <opusAutor/>\r\n";
                     bodyXML += "    <opusID>41E3561E-E759-9C66-2203-7B94CAF5DA6A</opusID>\r\n";
                     bodyXML += "    <isForWeb>false</isForWeb>\r\n";
-                    bodyXML += "    <productName>幻灯演示:" + liei + "</productName>\r\n";
+                    bodyXML += "    <productName>幻灯演示:" + userSubject + "</productName>\r\n";
                     bodyXML += "    <diff>1449118231013</diff>\r\n";
                     bodyXML += "    <version>4.1.1</version>\r\n";
-                    bodyXML += "    <youtFname>" + liei2 + "</youtFname>\r\n";
+                    bodyXML += "    <youtFname>" + youtFname + "</youtFname>\r\n";
                     bodyXML += "  </config>\r\n";
                     // The doc element is opened here and closed only after the slide loop, so
                     // every pages block must be written in between.
@@ -153,27 +149,25 @@ namespace PPTZHLantenor
                     // closed.
                     foreach (Slide inSlide in Inppp.Slides)
                     {
-                        // Office packs this colour with red in the low byte. The names r, g and b
-                        // below follow byte position from the top, not the colour they hold. The
-                        // string is written low byte first, so it still comes out as red, green,
-                        // blue.
+                        // Office packs this colour with red in the low byte. The string is written
+                        // low byte first, so it comes out as red, green, blue.
                         int RGBback = inSlide.Background.Fill.ForeColor.RGB;
-                        // Example: 16711680 (0xFF0000) gives r=255, g=0, b=0 and the string
-                        // "#0000ff". A value of 255 gives r=0, g=0, b=255 and "#ff0000".
-                        int r = RGBback / (256 * 256);
-                        int g = (RGBback - (r * 256 * 256)) / 256;
-                        int b = RGBback - (r * 256 * 256) - (g * 256);
+                        // Example: 16711680 (0xFF0000) gives blue=255, green=0, red=0 and the string
+                        // "#0000ff". A value of 255 gives blue=0, green=0, red=255 and "#ff0000".
+                        int blue = RGBback / (256 * 256);
+                        int green = (RGBback - (blue * 256 * 256)) / 256;
+                        int red = RGBback - (blue * 256 * 256) - (green * 256);
                         // Convert.ToString with base 16 gives lowercase digits and no leading
                         // zero, so PadLeft keeps every byte at two digits. For example, 10 becomes
                         // "0a". Only the fore colour of the fill is read, so a background that is
                         // not a solid fill is still reduced to this one colour.
-                        string color = "#" + Convert.ToString(b, 16).PadLeft(2, '0') + Convert.ToString(g, 16).PadLeft(2, '0') + Convert.ToString(r, 16).PadLeft(2, '0');
+                        string color = "#" + Convert.ToString(red, 16).PadLeft(2, '0') + Convert.ToString(green, 16).PadLeft(2, '0') + Convert.ToString(blue, 16).PadLeft(2, '0');
                         bodyXML += "    <pages id=\"" + inPageCut + "\" name=\"\" type=\"paging\" safelineT=\"3\" safelineB=\"3\" safelineL=\"3\" safelineR=\"3\" bleedlineT=\"3\" bleedlineB=\"3\" bleedlineL=\"3\" bleedlineR=\"3\">\r\n";
-                        // f, ffh and all later floats are turned into text with the current
+                        // slideWidth, slideHeight and all later floats are turned into text with the current
                         // culture. On a system that uses a comma as decimal separator, these
                         // attributes get commas. width and height are the same on every page, and
                         // num is the total slide count, not this page's number.
-                        bodyXML += "      <page id=\"" + inPageCut + "\" num=\"" + Inppp.Slides.Count + "\" bleedlineTP=\"8.503937007874017\" bleedlineBP=\"8.503937007874017\" bleedlineLP=\"8.503937007874017\" bleedlineRP=\"8.503937007874017\" name=\"GGGG\" isLockpaging=\"false\" width=\"" + f + "\" height=\"" + ffh + "\" isFolio=\"false\" layout=\"8634\" autoCreat=\"0\" isMakePdf=\"true\" pagePostion=\"left\" background_color=\"" + color + "\" background_type=\"colorblock\" backImgLocalApp=\"false\" backImgFillType=\"repeat\" backImgOriginW=\"0\" backImgOriginH=\"0\" backImgID=\"0\" zheLineCount=\"0\" headerStyleID=\"2\" headerRightStyleID=\"2\" footerStyleID=\"4\" footerRightStyleID=\"4\" centerRightStyleID=\"7\" centerStyleID=\"7\" bgType=\"null\" pageEnable=\"true\" pageEnableTip=\"本页无须编辑\" autoAddShapeCode=\"false\" shapePointBy=\"LB\" pageShow=\"true\" pageInfo=\"\" maskUrl=\"\" topImgUrl=\"\" pic_style=\"0\" turnPageEffect=\"V2\" curMaskPageType=\"0\" curIsGroup=\"false\" bgMusicUrl=\"\" background_alpha=\"1\" background_blur=\"0\" curIsMaskPage=\"false\">\r\n";
+                        bodyXML += "      <page id=\"" + inPageCut + "\" num=\"" + Inppp.Slides.Count + "\" bleedlineTP=\"8.503937007874017\" bleedlineBP=\"8.503937007874017\" bleedlineLP=\"8.503937007874017\" bleedlineRP=\"8.503937007874017\" name=\"GGGG\" isLockpaging=\"false\" width=\"" + slideWidth + "\" height=\"" + slideHeight + "\" isFolio=\"false\" layout=\"8634\" autoCreat=\"0\" isMakePdf=\"true\" pagePostion=\"left\" background_color=\"" + color + "\" background_type=\"colorblock\" backImgLocalApp=\"false\" backImgFillType=\"repeat\" backImgOriginW=\"0\" backImgOriginH=\"0\" backImgID=\"0\" zheLineCount=\"0\" headerStyleID=\"2\" headerRightStyleID=\"2\" footerStyleID=\"4\" footerRightStyleID=\"4\" centerRightStyleID=\"7\" centerStyleID=\"7\" bgType=\"null\" pageEnable=\"true\" pageEnableTip=\"本页无须编辑\" autoAddShapeCode=\"false\" shapePointBy=\"LB\" pageShow=\"true\" pageInfo=\"\" maskUrl=\"\" topImgUrl=\"\" pic_style=\"0\" turnPageEffect=\"V2\" curMaskPageType=\"0\" curIsGroup=\"false\" bgMusicUrl=\"\" background_alpha=\"1\" background_blur=\"0\" curIsMaskPage=\"false\">\r\n";
                         bodyXML += "        <scene>\r\n";
                         bodyXML += "          <applinglineType direnction=\"v\" pagesType=\"paging\" showPart=\"none\" applingImgdir=\"\" forPageCount=\"1\"/>\r\n";
                         bodyXML += "        </scene>\r\n";
@@ -194,9 +188,7 @@ namespace PPTZHLantenor
                             // between an image and its catalogue record.
                             Random ran = new Random(Guid.NewGuid().GetHashCode());
                             int RandKey = ran.Next();
-                            Guid guid = Guid.NewGuid();
-                            DateTime dt = new DateTime();
-                            dt = System.DateTime.Now;
+                            DateTime dt = System.DateTime.Now;
                             string year = dt.Year.ToString();
                             string month = dt.Month.ToString();
                             string day = dt.Day.ToString();
@@ -704,9 +696,7 @@ namespace PPTZHLantenor
                         {
                             Random ran = new Random(Guid.NewGuid().GetHashCode());
                             int RandKey = ran.Next();
-                            Guid guid = Guid.NewGuid();
-                            DateTime dt = new DateTime();
-                            dt = System.DateTime.Now;
+                            DateTime dt = System.DateTime.Now;
                             string year = dt.Year.ToString();
                             string month = dt.Month.ToString();
                             string day = dt.Day.ToString();

@@ -9,7 +9,7 @@ using Microsoft.Office.Core;
 namespace PPTZHLantenor
 {
     /// <summary>
-    ///程序主窗述
+    ///程序主窗体
     /// </summary>
     public partial class MainForm : Form
     {

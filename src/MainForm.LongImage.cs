@@ -592,13 +592,13 @@ namespace PPTZHLantenor
                                 // the next name in the 000, 001 … sequence.
                                 foreach (System.IO.FileInfo nextFile in TheFolder.GetFiles())
                                 {
-                                    string PPath = path1 + string.Format("{0,3:000}", num2) + ".jpg";
+                                    string slidePath = path1 + string.Format("{0,3:000}", num2) + ".jpg";
                                     // Watermarked copies go to the sibling "_mark" folder, and
                                     // only that folder is stitched into the long image. The plain
                                     // exports stay untouched in path.
-                                    string QPath = path2 + Path.DirectorySeparatorChar + string.Format("{0,3:000}", num2) + ".jpg";
-                                    string RPath = System.Windows.Forms.Application.StartupPath + Path.DirectorySeparatorChar + "logo.jpg";
-                                    using (FileStream fs = new FileStream(@PPath,
+                                    string markPath = path2 + Path.DirectorySeparatorChar + string.Format("{0,3:000}", num2) + ".jpg";
+                                    string logoPath = System.Windows.Forms.Application.StartupPath + Path.DirectorySeparatorChar + "logo.jpg";
+                                    using (FileStream fs = new FileStream(slidePath,
                                                              System.IO.FileMode.Open, System.IO.FileAccess.Read))
                                     {
                                         Image img = Image.FromStream(fs);
@@ -608,16 +608,16 @@ namespace PPTZHLantenor
                                             // A logo.jpg next to the executable selects the
                                             // picture watermark. Without it, the text watermark is
                                             // used.
-                                            if (File.Exists(RPath))
+                                            if (File.Exists(logoPath))
                                             {
-                                                Image img1 = Image.FromFile(PPath);
-                                                ImageWaterMarkPic(img1, QPath, RPath, 9, 50, 5);
+                                                Image img1 = Image.FromFile(slidePath);
+                                                ImageWaterMarkPic(img1, markPath, logoPath, 9, 50, 5);
                                                 img1.Dispose();
                                             }
                                             else
                                             {
-                                                Image img1 = Image.FromFile(PPath);
-                                                ImageWaterMarkText(img1, QPath, "@示例网站", 9, 80, "微软雅黑", 20);
+                                                Image img1 = Image.FromFile(slidePath);
+                                                ImageWaterMarkText(img1, markPath, "@示例网站", 9, 80, "微软雅黑", 20);
                                                 img1.Dispose();
 
                                             }

@@ -14,7 +14,6 @@ namespace PPTZHLantenor
 		string outName = "";
 		string fullpath = "";
 		string fullpathname = "";
-		string ShejiID = "";
 		Microsoft.Office.Interop.PowerPoint.Application InApp;
 		Microsoft.Office.Interop.PowerPoint.Presentation Inppp;
 		string path = "";
@@ -41,7 +40,7 @@ namespace PPTZHLantenor
 			}
 		}
 		
-		#endregion Variable
+		#endregion InitializeForm
 		
 		#region Event_Handlers
 		
